@@ -38,13 +38,12 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        // NOTDEFINED shares the MySQL branch, as the comment says, so an unset
-                        // DBMS still runs the insert.
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        // The five MySQL servers share this branch.
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Every DBMS_ACTIVE value listed above takes this MySQL path, so the
                             // cast requires SQL_Connection.OpenConnection to return a
                             // MySqlConnection. Any other type throws InvalidCastException, which
@@ -100,11 +99,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // This overload always returns at most the first 10 rows (offset 0,
                             // count 10), with no ORDER BY.
                             query = "SELECT * FROM orderstate limit 0, 10;";
@@ -178,11 +177,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MySQL reads LIMIT a, b as "skip a rows, return b", so nPag is a row
                             // offset, not a page number. For the third page of 10, pass nPag = 20
                             // and nItems = 10 to get rows 21 to 30. There is no ORDER BY, so the
@@ -252,11 +251,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // No LIMIT here: every state is returned, sorted by Descri A-Z.
                             query = "SELECT * FROM orderstate Order by orderstate.Descri asc;";
 
@@ -321,11 +320,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // No LIMIT here: every state is returned, sorted by Descri Z-A.
                             query = "SELECT * FROM orderstate Order by orderstate.Descri desc; ";
 
@@ -391,11 +390,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // query2 picks the filter. 1 is the range colunIni..colunFinal A-Z, 12
                             // is the same range Z-A, 11 is an exact match on colunIni, and 112
                             // runs from colunIni up to '~' Z-A. Both parameters are bound below
@@ -496,11 +495,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -563,11 +562,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)conn).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -620,11 +619,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_AVAILABLE.NOTDEFINED: //Quando não se define o DBMS usa-se a estrutura default mysql
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.MYSQL:
-                        case SQL_Connection.DBMS_AVAILABLE.SQLSERVER:
-                        case SQL_Connection.DBMS_AVAILABLE.AZURE_SQLSERVER:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)conn).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;

@@ -42,11 +42,11 @@ namespace PAP_GoFast_Desktop.SQL
                     // opens the connection and then only shows a message, with no database work.
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // The cast requires OpenConnection to hand back a MySqlConnection for
                             // every case listed above. Otherwise the cast throws and the catch
@@ -108,11 +108,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // This overload returns at most the first 10 rows. There is no ORDER
                             // BY, so which 10 is up to the server.
                             queryComandos = "SELECT * FROM rating limit 0, 10;";
@@ -191,11 +191,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MySQL LIMIT takes a row offset and then a row count, so nPag is the
                             // number of rows to skip, not a page number. nPag 20 and nItems 10
                             // return rows 21 to 30. Both values are ints, so only digits and a
@@ -267,11 +267,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // All three ranges must hold at once (AND). Unlike both GetAll
                             // overloads, this query sorts, by Descri ascending.
                             queryComandos = "SELECT * FROM rating " +
@@ -359,11 +359,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             using (MySqlCommand command = new MySqlCommand())
                             {
@@ -434,11 +434,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             using (var command = ((MySqlConnection)conn).CreateCommand())
                             {
@@ -490,11 +490,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_EXPRESS_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_LOCAL:
-                        case SQL_Connection.DBMS_MYSQL_DRATEVIK_REMOTO:
-                        case SQL_Connection.DBMS_MYSQL_PESSOAL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             using (var command = ((MySqlConnection)conn).CreateCommand())
                             {

@@ -7,7 +7,6 @@ using System.Windows;
 using MySql.Data.MySqlClient;
 using PAP_GoFast_Desktop.ClassesEntidade;
 using PAP_GoFast_Desktop;
-using coms;
 
 namespace PAP_GoFast_Desktop.SQL
 {
@@ -50,7 +49,11 @@ namespace PAP_GoFast_Desktop.SQL
                     // message and does nothing else.
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -116,7 +119,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Fixed window of the first ten rows, the same as GetAll(0, 10).
                             strCommand = "SELECT * FROM `usernotification` limit 0, 10;";
                             using (MySqlCommand cmdSelect = new MySqlCommand())
@@ -210,7 +217,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MySQL reads LIMIT a, b as "skip a rows, return b", so nPag is a row
                             // offset, not a page number. For example, nPag 20 and nItems 10 give
                             // rows 21 to 30. Both are ints, so only digits and a minus sign can
@@ -295,7 +306,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Columns are named through un. because the joins bring in user rows
                             // with their own id and Name columns. With SELECT * the reader's "ID"
                             // lookup could land on a joined column. The filters sit in the ON
@@ -404,7 +419,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmdSelect = new MySqlCommand())
                             {
                                 cmdSelect.CommandType = CommandType.Text;
@@ -475,7 +494,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -533,7 +556,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch ((int)SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)DBMS.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PAP_GoFast_Desktop.SQL;
 using MySql.Data.MySqlClient;
 using System.Windows;
-using MySqlX.XDevAPI.Crud;
+using MySqlX.XDevAPI.CRUD;
 using System.Data;
 using PAP_GoFast_Desktop.ClassesEntidade;
 
@@ -48,11 +48,14 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Criar uma query para dar INSERT na base de dados para uma Order - MYSQL
                          * Aplicar nesse sql os parametros com os valores do Order
                          */
-                        case SQL_Connection.SQLSERVER:
-                        // The SQLSERVER value falls through to this MySQL code. The connection
-                        // must therefore be a MySqlConnection for both values, or the cast below
-                        // throws and is reported by the catch.
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        // The five MySQL servers share this code. The connection must therefore
+                        // be a MySqlConnection, or the cast below throws and is reported by the
+                        // catch.
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)conn).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 // Id is not sent, and Order.Id is left as it was after the insert;
@@ -118,8 +121,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // At most 10 rows, starting from the first. With no ORDER BY, the
                             // server decides which 10 rows these are.
                             query = "SELECT * FROM userorder limit 0, 10;";
@@ -223,8 +229,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // No LIMIT and no ORDER BY: every row, in the server's own order.
                             query = "SELECT * FROM userorder;";
                             using (MySqlCommand cmd = new MySqlCommand()) {
@@ -315,8 +324,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Same join as the admin courier search, with no reference filter, no
                             // paging and no ORDER BY. Matching is by Name, not by id, so users
                             // sharing a name share this list. A null nome gives an empty list.
@@ -415,8 +427,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MySQL reads LIMIT a, b as an offset of a rows and a count of b rows,
                             // so nPag is a row offset, not a page number. With nPag = 20 and
                             // nItems = 10 the query returns rows 21 to 30. Both are ints, so only
@@ -522,8 +537,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The direction comes only from SortOrder, and nPag and nItems are
                             // ints, so nothing from the caller reaches the text as free words.
                             query = $"SELECT * FROM userorder Order by ABS(userorder.Reference) {SortOrder(asc)} limit {nPag}, {nItems};";
@@ -615,8 +633,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT uo.ID, uo.UserClientID, uo.UserEstafetaID, " +
                             "uo.OrderStateID, uo.Obs, uo.Reference, uo.Weight " +
                             $"FROM userorder as uo Where uo.Reference like @coluninit Order by ABS(uo.Reference) {SortOrder(adc)};";
@@ -714,8 +735,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT uo.ID, uo.UserClientID, uo.UserEstafetaID, " +
                             "uo.OrderStateID, uo.Obs, uo.Reference, uo.Weight " +
                             "FROM userorder as uo Where uo.OrderStateID like @coluninit Order by uo.OrderStateID asc;";
@@ -808,8 +832,11 @@ namespace PAP_GoFast_Desktop.SQL {
                          * Depois percorrer com o data reader para adicionar a Order à lista de Orders para 
                          * mostrar no datagrid ou outro lado que seja precisso!
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The courier filter sits in the ON clause of an inner join, so it
                             // acts as a WHERE. Only orders whose UserEstafetaID belongs to a user
                             // with exactly this Name survive. Couriers are matched by name, so two
@@ -918,8 +945,11 @@ namespace PAP_GoFast_Desktop.SQL {
                         /*
                          * Criar query para encontrar um elemento na base de dados atraves do seu ID
                          */
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.Connection = (MySqlConnection)conn;
@@ -989,8 +1019,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)conn).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.CommandText =
@@ -1048,8 +1081,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case SQL_Connection.SQLSERVER:
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)conn).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.CommandText = "DELETE FROM userorder WHERE Id=@id;";

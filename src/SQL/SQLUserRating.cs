@@ -47,11 +47,11 @@ namespace PAP_GoFast_Desktop.SQL
                     // cast throws and the catch below reports it.
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmdSQL = ((MySqlConnection)SQLConnection).CreateCommand())
                             {
                                 cmdSQL.CommandType = CommandType.Text;
@@ -119,11 +119,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // A fixed LIMIT 0, 10 returns the first ten rows. With no ORDER BY,
                             // the server decides which ten they are.
@@ -228,11 +228,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // The inner join keeps only ratings whose courier row exists, and the
                             // name range is applied inside the join condition. BETWEEN compares
@@ -337,11 +337,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // nPag goes straight into MySQL's "LIMIT offset, count" as the number
                             // of rows to skip, not as a page number. For example, nPag 20 with
@@ -437,11 +437,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // The three inner joins drop any rating whose client, courier or
                             // rating row is missing. Because these are inner joins, placing the
@@ -560,11 +560,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmdSQL = new MySqlCommand())
                             {
                                 cmdSQL.CommandType = CommandType.Text;
@@ -651,11 +651,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmdSQL = ((MySqlConnection)SQLConnection).CreateCommand())
                             {
                                 cmdSQL.CommandType = CommandType.Text;
@@ -725,11 +725,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLSERVER:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.ORACLE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.POSTGRESQL:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.SQLITE:
-                        case (int)SQL_Connection.DBMS_ESCOLHA.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmdSQL = ((MySqlConnection)SQLConnection).CreateCommand())
                             {
                                 cmdSQL.CommandType = CommandType.Text;

@@ -10,7 +10,7 @@ namespace PAP_GoFast_Desktop.SQL
 {
     /// <summary>
     /// Static data access for the usertype table. Every method opens its own connection and runs
-    /// SQL only when SQL_Connection.DBMS_ACTIVE is MYSQL. Exceptions are never rethrown: they are
+    /// SQL only when SQL_Connection.DBMS_ACTIVE is one of the MySQL servers. Exceptions are never rethrown: they are
     /// written to the console and shown in a message box. Add, Set and Del therefore return
     /// normally even when the statement failed, and the list and Get methods return null.
     /// </summary>
@@ -40,7 +40,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQLcomando = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 SQLcomando.CommandType = System.Data.CommandType.Text;
@@ -95,7 +99,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // In MySQL, LIMIT 0, 10 means offset 0 and at most 10 rows. This
                             // overload never returns more than ten types. With no ORDER BY, which
                             // ten come back is up to the server.
@@ -175,7 +183,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Both values are ints, so only digits (and a minus sign) reach the
                             // statement text. A negative value makes MySQL reject the LIMIT
                             // clause, and the catch then returns null.
@@ -247,7 +259,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Sorting follows the collation of the Descri column, so upper and
                             // lower case may or may not be grouped together.
                             mysql = "SELECT * FROM usertype Order by usertype.Descri asc;";
@@ -317,7 +333,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             mysql = "SELECT * FROM usertype Order by usertype.Descri desc;";
                             using (MySqlCommand SQLcomando = new MySqlCommand("", (MySqlConnection)SQLconn))
                             {
@@ -387,7 +407,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
 
                             // Value 1 bounds the range on both sides. Value 11 keeps the lower
@@ -484,7 +508,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQLcomando = new MySqlCommand())
                             {
                                 SQLcomando.CommandType = System.Data.CommandType.Text;
@@ -549,7 +577,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQLcomando = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 SQLcomando.CommandType = System.Data.CommandType.Text;
@@ -598,7 +630,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQLcomando = ((MySqlConnection)SQLconn).CreateCommand())
                             {
                                 SQLcomando.CommandType = System.Data.CommandType.Text;

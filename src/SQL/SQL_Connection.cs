@@ -50,10 +50,12 @@ namespace PAP_GoFast_Desktop.SQL
         public const int DBMS_MYSQLIberweb = 5;
 
         /// <summary>
-        /// Chooses which connection string OpenConnection uses. It is reset to DBMS_NULL after a
+        /// Chooses which connection string OpenConnection uses; the setting GOFAST_DBMS (an
+        /// environment variable, 1 to 5) picks it at start. It is reset to DBMS_NULL after a
         /// failed open.
         /// </summary>
-        public static int DBMS_ACTIVE { get; set; } = DBMS_MYSQLIberweb;
+        public static int DBMS_ACTIVE { get; set; } =
+                int.TryParse(System.Environment.GetEnvironmentVariable("GOFAST_DBMS"), out int dbms) ? dbms : DBMS_MYSQLIberweb;
 
         #endregion DBMS Variables
 
@@ -89,6 +91,18 @@ namespace PAP_GoFast_Desktop.SQL
 
         private static string SqlConnStringMySqlDalmefenEscola { get; set; } =
                 "server=10.114.169.2; database=gofast_school; user id=gofast_school_user; password=<password>; sslMode=Required";
+
+        /// <summary>
+        /// The setting GOFAST_CONNECTION (an environment variable) replaces the connection string of
+        /// every server above, so whichever is active connects to the server it names.
+        /// </summary>
+        static SQL_Connection()
+        {
+            string setting = System.Environment.GetEnvironmentVariable("GOFAST_CONNECTION");
+            if (setting != null)
+                SqlConnStringMySqlLocalCasa = SqlConnStringMySqlLocalEscola = SqlConnStringMySqlIsp =
+                    SqlConnStringMySqlDalmefen = SqlConnStringMySqlDalmefenEscola = setting;
+        }
 
         #endregion DBMS SQL Connection Strings
 

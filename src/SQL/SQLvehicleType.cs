@@ -47,7 +47,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The cast assumes OpenConnection gives back a MySqlConnection
                             // whenever DBMS_MYSQL is active. Otherwise the cast throws, and the
                             // catch below reports it as a database problem.
@@ -119,7 +123,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Despite the name, this returns at most the first 10 rows, in
                             // whatever order the server gives, because there is no ORDER BY.
                             query = "SELECT * FROM vehicletype limit 0, 10;";
@@ -208,7 +216,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // nPag goes straight into LIMIT as a row offset, not a page number,
                             // and nItems is the row count. For example, GetAll(20, 10) returns
                             // rows 21 to 30. For page-based paging, callers must pass page *
@@ -297,7 +309,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // query2 picks the range. With 1, descriptions run from colunIni to
                             // colunFinal + "~". With 11, they run from colunIni to '~', and
                             // colunFinal is ignored. Any other value leaves the query text empty.
@@ -406,7 +422,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Unlike GetAll(), this query has no LIMIT, so the whole table is
                             // loaded.
                             query = "SELECT * FROM vehicletype " +
@@ -491,7 +511,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Only the sort direction differs from GetAllAsc. Rows with equal
                             // descriptions come back in no fixed order.
                             query = "SELECT * FROM vehicletype " +
@@ -576,7 +600,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand comandoBD = new MySqlCommand())
                             {
                                 comandoBD.CommandType = CommandType.Text;
@@ -656,7 +684,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand Dbcmd = ((MySqlConnection)conexaoSql).CreateCommand())
                             {
                                 Dbcmd.CommandType = CommandType.Text;
@@ -715,7 +747,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case SQL_Connection.DBMS_MYSQL:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand Dbcmd = ((MySqlConnection)conexaoSql).CreateCommand())
                             {
                                 Dbcmd.CommandType = CommandType.Text;
