@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using PAP_GoFast_Desktop.ClassesEntidade;
+using PAP_GoFast_Desktop.SQL;
+using Xunit;
+
+namespace PAP_GoFast_Desktop.Tests
+{
+    /// <summary>The tables keyed by a pair of ids, whose Set finds the old row through Settings.</summary>
+    public class RelationTableTests : Database
+    {
+        [Fact]
+        public void ProfileSetMovesTheRowHeldInProfileTemp()
+        {
+            User ana = NewUser("ana", "Ana");
+            Profile profile = new Profile(new DateTime(2024, 1, 2), ana, new UserType(5));
+            SQLProfile.Add(profile);
+            Assert.Equal(new DateTime(2024, 1, 2), SQLProfile.Get(ana.Id, 5).DateCreate);
+
+            Settings.ProfileTemp = new Profile(ana, new UserType(5));
+            profile.UserType = new UserType(7);
+            SQLProfile.Set(profile);
+            Assert.Equal(7, SQLProfile.GetAll2().Single().UserType.Id);
+
+            SQLProfile.Del(profile);
+            Assert.Empty(SQLProfile.GetAll2());
+        }
+
+        [Fact]
+        public void ProfileListsByTypeAndByName()
+        {
+            User ana = NewUser("ana", "Ana");
+            User joao = NewUser("joao", "Joao");
+            NewUser("rita", "Rita");
+            SQLProfile.Add(new Profile(DateTime.Now, ana, new UserType(5)));
+            SQLProfile.Add(new Profile(DateTime.Now, joao, new UserType(7)));
+
+            Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllGrafico("Estafeta", "Estafeta").Select(p => p.User.Id));
+            Assert.Equal(new[] { joao.Id, ana.Id }, SQLProfile.GetAll("a", "", "desc").Select(p => p.User.Id));
+            // Every user, with or without a profile.
+            Assert.Equal(3, SQLProfile.GetAllP2().Count);
+            Profile rita = SQLProfile.GetAllP("", "", "asc", 0, 10).Last();
+            Assert.Null(rita.UserType);
+        }
+
+        [Fact]
+        public void FavoriteAddGetSetDelAndFilter()
+        {
+            User ana = NewUser("ana", "Ana");
+            User joao = NewUser("joao", "Joao");
+            User rui = NewUser("rui", "Rui");
+            Favorite favorite = new Favorite(new DateTime(2024, 3, 4), ana, joao);
+            SQLFavorite.Add(favorite);
+            Assert.Equal(new DateTime(2024, 3, 4), SQLFavorite.Get(ana.Id, joao.Id).DateAdded);
+            Assert.Single(SQLFavorite.GetAllFiltro("A", "A", "J", "J", "2024-01-01", "2024-12-31"));
+            Assert.Empty(SQLFavorite.GetAllFiltro("A", "A", "R", "R", "2024-01-01", "2024-12-31"));
+
+            Settings.FavoriteTemp = new Favorite(ana, joao);
+            favorite.UserEstafeta = rui;
+            SQLFavorite.Set(favorite);
+            Assert.Null(SQLFavorite.Get(ana.Id, joao.Id));
+            Assert.NotNull(SQLFavorite.Get(ana.Id, rui.Id));
+
+            SQLFavorite.Del(favorite);
+            Assert.Empty(SQLFavorite.GetAll());
+        }
+
+        [Fact]
+        public void UserRatingAddGetSetDelAndFilters()
+        {
+            User ana = NewUser("ana", "Ana");
+            User joao = NewUser("joao", "Joao");
+            SQLRating.Add(new Rating(0, "Bom", 4, "Verde"));
+            SQLRating.Add(new Rating(0, "Mau", 1, "Vermelho"));
+            Rating bom = SQLRating.GetAll().Single(r => r.Descri == "Bom");
+            Rating mau = SQLRating.GetAll().Single(r => r.Descri == "Mau");
+            UserRating rating = new UserRating(new DateTime(2024, 5, 6), bom, ana, joao);
+            SQLUserRating.Add(rating);
+            UserRating got = SQLUserRating.Get(ana.Id, joao.Id);
+            Assert.Equal((ana.Id, joao.Id, bom.Id), (got.UserClient.Id, got.UserEstafeta.Id, got.Rating.Id));
+            Assert.Single(SQLUserRating.GetAllParaEstafeta("Joao", "Joao"));
+            Assert.Empty(SQLUserRating.GetAllParaEstafeta("Ana", "Ana"));
+            Assert.Single(SQLUserRating.GetAll("A", "A", "J", "J", "B", "B", "2024-01-01", "2024-12-31"));
+
+            Settings.UserRatingTemp = new UserRating(ana, joao);
+            rating.Rating = mau;
+            SQLUserRating.Set(rating);
+            Assert.Equal(mau.Id, SQLUserRating.Get(ana.Id, joao.Id).Rating.Id);
+
+            SQLUserRating.Del(rating);
+            Assert.Null(SQLUserRating.Get(ana.Id, joao.Id));
+        }
+    }
+}
