@@ -14,6 +14,7 @@ using System.Windows.Media.Imaging;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Interaction logic for WindowAccount.xaml
     /// </summary>

@@ -14,6 +14,9 @@ using System.Windows.Shapes;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using Profile = PAP_GoFast_Desktop.ClassesEntidade.Profile;
+    using Report = PAP_GoFast_Desktop.ClassesEntidade.Report;
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Interação lógica para WindowDashboard.xaml
     /// </summary>

@@ -11,6 +11,7 @@ using System.Windows.Media;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Interação lógica para WindowEstafetasHistory.xam
     /// </summary>

@@ -21,6 +21,7 @@ using GMap.NET.WindowsPresentation;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Interaction logic for WindowMaps.xaml
     /// </summary>

@@ -10,6 +10,7 @@ using System.Windows.Input;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Lógica interna para WindowOrders.xaml
     /// </summary>

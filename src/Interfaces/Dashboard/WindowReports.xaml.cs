@@ -14,6 +14,7 @@ using System.Windows.Media.Animation;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using Report = PAP_GoFast_Desktop.ClassesEntidade.Report;
     public partial class WindowReports : UserControl
     {
 

@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using MaterialDesignThemes.Wpf;
-using PAP_GoFast_Desktop.Interfaces.Users.Windows;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {

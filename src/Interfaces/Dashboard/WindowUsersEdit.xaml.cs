@@ -18,6 +18,8 @@ using User = PAP_GoFast_Desktop.ClassesEntidade.User;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using Profile = PAP_GoFast_Desktop.ClassesEntidade.Profile;
+    using User = PAP_GoFast_Desktop.ClassesEntidade.User;
     /// <summary>
     /// Interaction logic for WindowUsersEdit.xaml
     /// </summary>

@@ -6,6 +6,7 @@ using Application = System.Windows.Application;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using Profile = PAP_GoFast_Desktop.ClassesEntidade.Profile;
     /// <summary>
     /// Interaction logic for WindowUsersModal.xaml
     /// </summary>

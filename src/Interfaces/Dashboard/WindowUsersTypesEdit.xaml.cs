@@ -8,6 +8,8 @@ using System.Windows.Media;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
+    using UserType = PAP_GoFast_Desktop.ClassesEntidade.UserType;
+    using Profile = PAP_GoFast_Desktop.ClassesEntidade.Profile;
     /// <summary>
     /// Interaction logic for WindowUsersTypesEdit.xaml
     /// </summary>

@@ -13,6 +13,7 @@ using static PAP_GoFast_Desktop.Settings;
 
 namespace PAP_GoFast_Desktop.Interfaces.Order
 {
+    using OrderState = PAP_GoFast_Desktop.ClassesEntidade.OrderState;
     /// <summary>
     /// Interaction logic for WindowOrderEdit.xaml
     /// </summary>

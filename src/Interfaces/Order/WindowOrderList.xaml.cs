@@ -1,6 +1,5 @@
 using MySql.Data.MySqlClient;
 using PAP_GoFast_Desktop.ClassesEntidade;
-using PAP_GoFast_Desktop.ClassesEntidade.Printer;
 using PAP_GoFast_Desktop.SQL;
 using System;
 using System.Collections.Generic;

@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PAP_GoFast_Desktop.ClassesEntidade;
-using PAP_GoFast_Desktop.Interfaces.WebBrowserHelper;
-using PAP_GoFast_Desktop.AutenticarUser;
 using System.Windows.Input;
 
 namespace PAP_GoFast_Desktop.Interfaces.Profile

@@ -1,4 +1,3 @@
-using PAP_GoFast_Desktop.Model;
 using PAP_GoFast_Desktop.ClassesEntidade;
 using PAP_GoFast_Desktop.SQL;
 using System.Windows;

@@ -1,5 +1,4 @@
 using PAP_GoFast_Desktop.ClassesEntidade;
-using PAP_GoFast_Desktop.Interfaces.Estafeta;
 using PAP_GoFast_Desktop.SQL;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using PAP_GoFast_Desktop.ClassesEntidade;
-using PAP_GoFast_Desktop.ClassesExtra;
 using System;
 using System.Windows;
 using System.Windows.Controls;
