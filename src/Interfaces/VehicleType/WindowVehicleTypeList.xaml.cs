@@ -223,7 +223,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
         {
             GridViewColumnHeader column = (sender as GridViewColumnHeader);
             // The header Tag is used as the property name for SortDescription, so it must match
-            // the bound property ("Description").
+            // the bound property ("Descri").
             string sortBy = column.Tag.ToString();
             if (listViewSortCol != null)
             {
