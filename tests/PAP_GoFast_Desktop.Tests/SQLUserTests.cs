@@ -84,6 +84,12 @@ namespace PAP_GoFast_Desktop.Tests
             SQLUserConfig.Add(new UserConfig(0, "Tema", "Escuro", ana));
             SQLFavorite.Add(new Favorite(DateTime.Now, ana, joao));
             SQLUserOrder.Add(new UserOrder(0, ana, joao, new OrderState(4), "", "1", 1));
+            SQLReport.Add(new Report(0, "Atraso", DateTime.Now, joao, ana, new ReportState(3)));
+            SQLUserNotification.Add(new UserNotification(0, DateTime.Now, "Entrega", "", false, joao, ana));
+            SQLRating.Add(new Rating(0, "Bom", 4, "Verde"));
+            SQLUserRating.Add(new UserRating(DateTime.Now, SQLRating.GetAll().Single(), ana, joao));
+            SQLVehicleType.Add(new VehicleType(0, "Mota"));
+            SQLUserEstafetaVehicle.Add(new UserEstafetaVehicle(0, DateTime.Now, "AA-00-BB", SQLVehicleType.GetAll().Single(), ana));
 
             SQLUser.DelAll(ana);
 
@@ -92,6 +98,10 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Empty(SQLUserConfig.GetAll());
             Assert.Empty(SQLFavorite.GetAll());
             Assert.Empty(SQLUserOrder.GetAll());
+            Assert.Empty(SQLReport.GetAll());
+            Assert.Empty(SQLUserNotification.GetAll());
+            Assert.Empty(SQLUserRating.GetAll());
+            Assert.Empty(SQLUserEstafetaVehicle.GetAll());
             Assert.NotNull(SQLUser.Get(joao.Id));
         }
 
