@@ -66,6 +66,10 @@ namespace PAP_GoFast_Desktop.ClassesEntidade
         public double Rating { get => rating; set => rating = value; }
         public long Nif { get => nif; set => nif = value; }
         public string ProfielPicture { get => profielPicture; set => profielPicture = value; }
+        /// <summary>
+        /// How many ratings (userrating rows) the courier received; the courier history's Votos.
+        /// </summary>
+        public int votos { get; set; }
         public List<UserConfig> UserConfigList { get => userConfigList; set => userConfigList = value; }
         public List<Favorite> FavoriteClientList { get => favoriteClientList; set => favoriteClientList = value; }
         public List<UserRating> UserRatingClientList { get => userRatingClientList; set => userRatingClientList = value; }

@@ -363,6 +363,8 @@ namespace PAP_GoFast_Desktop.SQL
                             break;
                     }
                 }
+                // After the connection above is closed, since each count opens its own.
+                foreach (User tmpUser in users) tmpUser.votos = SQLUserRating.GetVotos(tmpUser.Id);
             }
             catch (Exception e)
             {
@@ -465,6 +467,8 @@ namespace PAP_GoFast_Desktop.SQL
                             break;
                     }
                 }
+                // After the connection above is closed, since each count opens its own.
+                foreach (User tmpUser in users) tmpUser.votos = SQLUserRating.GetVotos(tmpUser.Id);
             }
             catch (Exception e)
             {
@@ -559,6 +563,8 @@ namespace PAP_GoFast_Desktop.SQL
                             break;
                     }
                 }
+                // After the connection above is closed, since each count opens its own.
+                foreach (User tmpUser in users) tmpUser.votos = SQLUserRating.GetVotos(tmpUser.Id);
             }
             catch (Exception e)
             {

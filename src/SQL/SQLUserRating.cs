@@ -634,6 +634,31 @@ namespace PAP_GoFast_Desktop.SQL
         }
 
         /// <summary>
+        /// Counts the ratings a courier received (userrating rows with that EstafetaID). Returns 0
+        /// after an error, which a message box reports.
+        /// </summary>
+        public static int GetVotos(int estafetaId)
+        {
+            try
+            {
+                using (DbConnection SQLConnection = SQL_Connection.OpenConnection())
+                using (MySqlCommand cmdSQL = new MySqlCommand("SELECT COUNT(*) FROM userrating where EstafetaID=@EstafetaID;", (MySqlConnection)SQLConnection))
+                {
+                    cmdSQL.Parameters.Add(new MySqlParameter("@EstafetaID", estafetaId));
+                    return Convert.ToInt32(cmdSQL.ExecuteScalar());
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Erro: " + nameof(SQLUserRating) + " - " + nameof(GetVotos) + "() - \n" + ex.ToString());
+                MessageBox.Show(nameof(SQLUserRating) + " - " + nameof(GetVotos) + "() - \n" +
+                    " Ocorreram problemas com a ligação à Base de Dados: " + "\n" + ex.ToString(),
+                    nameof(SQLUserRating) + " - " + nameof(GetVotos) + "() - " + "Catch", MessageBoxButton.OK, MessageBoxImage.Error);
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// Updates a rating row. The new values come from UserRating, while the row to change is
         /// identified by Settings.UserRatingTemp. Before the call, UserRatingTemp must hold the
         /// pair as it was before editing, with non-null UserClient and UserEstafeta.

@@ -1,10 +1,12 @@
 // Stand-in for GMap.NET (not served here; a map renderer fed by a tile server): a plain control
-// that places its markers' shapes around its Position, scaled by Zoom, with no map tiles.
+// that places its markers' shapes around its Position, scaled by Zoom, with no map tiles. The mouse
+// wheel zooms, and dragging with DragButton moves Position while CanDragMap.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using GMap.NET.MapProviders;
 
 namespace GMap.NET
@@ -71,10 +73,12 @@ namespace GMap.NET.WindowsPresentation
     {
         private double zoom;
         private PointLatLng position;
+        private Point? dragStart;
 
         public GMapControl()
         {
             ClipToBounds = true;
+            Background = Brushes.Transparent; // so that the empty map takes the mouse too
             Markers.CollectionChanged += (sender, e) => PlaceMarkers();
             SizeChanged += (sender, e) => PlaceMarkers();
         }
@@ -91,11 +95,49 @@ namespace GMap.NET.WindowsPresentation
 
         public double Zoom { get => zoom; set { zoom = Math.Max(MinZoom, Math.Min(MaxZoom, value)); PlaceMarkers(); } }
 
+        private double PixelsPerDegree => 256 * Math.Pow(2, Zoom) / 360;
+
+        /// <summary>MousePositionAndCenter: the point under the mouse becomes the centre, then one zoom level in or out.</summary>
+        protected override void OnMouseWheel(MouseWheelEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            Point mouse = e.GetPosition(this);
+            position = new PointLatLng(Position.Lat - (mouse.Y - ActualHeight / 2) / PixelsPerDegree, Position.Lng + (mouse.X - ActualWidth / 2) / PixelsPerDegree);
+            Zoom += e.Delta > 0 ? 1 : -1;
+            e.Handled = true;
+        }
+
+        protected override void OnMouseDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (!CanDragMap || e.ChangedButton != DragButton) return;
+            dragStart = e.GetPosition(this);
+            CaptureMouse();
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (dragStart == null) return;
+            Point now = e.GetPosition(this);
+            // The map follows the mouse: dragging right shows what lies to the west.
+            Position = new PointLatLng(Position.Lat + (now.Y - dragStart.Value.Y) / PixelsPerDegree, Position.Lng - (now.X - dragStart.Value.X) / PixelsPerDegree);
+            dragStart = now;
+        }
+
+        protected override void OnMouseUp(MouseButtonEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (dragStart == null || e.ChangedButton != DragButton) return;
+            dragStart = null;
+            ReleaseMouseCapture();
+        }
+
         /// <summary>Each shape is centred on its marker: 256 pixels span the world at zoom 0.</summary>
         private void PlaceMarkers()
         {
             Children.Clear();
-            double pixelsPerDegree = 256 * Math.Pow(2, Zoom) / 360;
+            double pixelsPerDegree = PixelsPerDegree;
             foreach (GMapMarker marker in Markers)
             {
                 if (marker.Shape == null) continue;

@@ -64,15 +64,25 @@ namespace PAP_GoFast_Desktop.Tests
         }
 
         [Fact]
-        public void GetAllRatingListsOnlyCouriers()
+        public void GetAllRatingListsOnlyCouriersWithTheirVotes()
         {
             User joao = NewUser("joao", "Joao");
-            NewUser("rita", "Rita");
+            User rita = NewUser("rita", "Rita");
+            User ana = NewUser("ana", "Ana");
             SQLProfile.Add(new Profile(DateTime.Now, joao, new UserType(7)));
+            SQLRating.Add(new Rating(0, "Bom", 4, "Verde"));
+            Rating bom = SQLRating.GetAll().Single();
+            SQLUserRating.Add(new UserRating(DateTime.Now, bom, rita, joao));
+            SQLUserRating.Add(new UserRating(DateTime.Now, bom, ana, joao));
+            SQLUserRating.Add(new UserRating(DateTime.Now, bom, joao, rita));
 
             Assert.Equal(new[] { "Joao" }, SQLUser.GetAllRating().Select(u => u.Name));
             Assert.Equal(new[] { "Joao" }, SQLUser.GetAllRating("oa", "", "asc").Select(u => u.Name));
             Assert.Empty(SQLUser.GetAllRating("rit", "", "asc"));
+            // Votos of the courier history: the ratings each courier received, on every load.
+            Assert.Equal(2, SQLUser.GetAllRating().Single().votos);
+            Assert.Equal(2, SQLUser.GetAllRating("oa", "", "asc").Single().votos);
+            Assert.Equal(2, SQLUser.GetAllRating(0, 9).Single().votos);
         }
 
         [Fact]

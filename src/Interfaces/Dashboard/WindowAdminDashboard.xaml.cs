@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using PAP_GoFast_Desktop.SQL;
 
@@ -47,6 +48,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             else if (ListViewMenu.SelectedItem == Encomendas) MostrarPagina(new WindowOrders(0, null));
             else if (ListViewMenu.SelectedItem == HistoricoEstafetas) MostrarPagina(new WindowEstafetasHistory());
             else if (ListViewMenu.SelectedItem == LocalizacaoEstafetas) MostrarPagina(new WindowMaps());
+        }
+
+        /// <summary>
+        /// A click on Dashboard while it is already selected (after the dashboard's Denúncias or
+        /// Ratings button) changes no selection, so the dashboard is shown again here.
+        /// </summary>
+        private void Dashboard_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (ListViewMenu.SelectedItem == Dashboard) MostrarPagina(new WindowDashboard());
         }
 
         private void Settings_Click(object sender, RoutedEventArgs e)

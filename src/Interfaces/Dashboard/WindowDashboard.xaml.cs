@@ -44,10 +44,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         /// </summary>
         private async void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // The timer lives in Settings and outlives this control, and TimerStop is its
-            // once-only flag. The Tick handler is attached only while the flag is 0, so loading
-            // the dashboard again does not add a second handler and run every refresh twice per
-            // interval.
+            // The timer lives in Settings and outlives this control, and TimerStop tells whether a
+            // Tick handler is attached. The handler is attached only while the flag is 0, so loading
+            // the same dashboard again does not add a second one; Window_Unloaded detaches it and
+            // sets the flag back to 0, so the next dashboard attaches its own.
             if(Settings.TimerStop == 0)
             {
                 //Inicializações essenciais
@@ -219,7 +219,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     // begins where the previous one ended. Swapping these steps would start every
                     // slice at its own end. Example: 25% then 75% sweep 0° to 90° and then 90° to
                     // 360°. Math.Cos and Math.Sin take radians, hence the * PI / 180.
-                    angle = (category.Percentage * 360f) / 100f + prevAngle;
+                    angle = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                     //adicionar a angle anterior
                     Debug.WriteLine(angle);
                     double arcX = radius * Math.Cos((angle * Math.PI) / 180) + centerX;
@@ -326,7 +326,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 double line2Y = radius2 * Math.Sin((angle2 * Math.PI) / 180) + centerY2;
                 // Same ordering as the first chart: the start point uses the previous end angle
                 // before angle2 advances.
-                angle2 = (category.Percentage * 360f) / 100f + prevAngle2;
+                angle2 = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle2; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                 //adicionar a angle anterior
                 Debug.WriteLine(angle2);
                 double arcX2 = radius2 * Math.Cos((angle2 * Math.PI) / 180) + centerX2;
@@ -419,7 +419,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 double line3X = radius3 * Math.Cos((angle3 * Math.PI) / 180) + centerX3;
                 double line3Y = radius3 * Math.Sin((angle3 * Math.PI) / 180) + centerY3;
                 // The start point uses the previous end angle before angle3 advances.
-                angle3 = (category.Percentage * 360f) / 100f + prevAngle3;
+                angle3 = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle3; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                 //adicionar a angle anterior
                 Debug.WriteLine(angle3);
                 double arcX3 = radius3 * Math.Cos((angle3 * Math.PI) / 180) + centerX3;
@@ -502,6 +502,11 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             }
             RatingsButton.IsEnabled = true;
             DenunciasButton.IsEnabled = true;
+        }
+        private void Window_Unloaded(object sender, RoutedEventArgs e)
+        {
+            Settings.TimerAtualizarDashboard.Tick -= dispatcherTimer_Tick;
+            Settings.TimerStop = 0;
         }
         private void Button_Click(object sender, RoutedEventArgs e)
         {
@@ -661,7 +666,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 double line1Y = radius * Math.Sin((angle * Math.PI) / 180) + centerY;
                 // The start point must still be computed before angle advances, so each slice
                 // begins where the last one ended.
-                angle = (category.Percentage * 360f) / 100f + prevAngle;
+                angle = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                 //adicionar a angle anterior
                 Debug.WriteLine(angle);
                 double arcX = radius * Math.Cos((angle * Math.PI) / 180) + centerX;
@@ -752,7 +757,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 double line2X = radius2 * Math.Cos((angle2 * Math.PI) / 180) + centerX2;
                 double line2Y = radius2 * Math.Sin((angle2 * Math.PI) / 180) + centerY2;
                 // The start point uses the previous end angle before angle2 advances.
-                angle2 = (category.Percentage * 360f) / 100f + prevAngle2;
+                angle2 = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle2; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                 //adicionar a angle anterior
                 Debug.WriteLine(angle2);
                 double arcX2 = radius2 * Math.Cos((angle2 * Math.PI) / 180) + centerX2;
@@ -842,7 +847,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 double line3X = radius3 * Math.Cos((angle3 * Math.PI) / 180) + centerX3;
                 double line3Y = radius3 * Math.Sin((angle3 * Math.PI) / 180) + centerY3;
                 // The start point uses the previous end angle before angle3 advances.
-                angle3 = (category.Percentage * 360f) / 100f + prevAngle3;
+                angle3 = (Math.Min(category.Percentage, 99.99f) * 360f) / 100f + prevAngle3; // a full share stops short of 360°: an arc that ends where it starts draws nothing
                 //adicionar a angle anterior
                 Debug.WriteLine(angle3);
                 double arcX3 = radius3 * Math.Cos((angle3 * Math.PI) / 180) + centerX3;

@@ -85,11 +85,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 this.Previous.IsEnabled = false;
             }
 
-            double cal = ListProfiles.Count / 9;
-
-            this.PagTotal = Convert.ToInt32(Math.Round(cal));
-
-            this.PagTotal = this.PagTotal + 1;
+            this.PagTotal = Math.Max(1, (ListUsers.Count + 8) / 9);
 
             this.Pagina.Content = "Página: " + this.Pag + " de " + this.PagTotal;
 

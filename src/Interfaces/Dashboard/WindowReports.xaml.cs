@@ -78,9 +78,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 Previous.IsEnabled = false;
             }
 
-            double TotalPag = ListReports.Count / 9;
-            PagTotal = Convert.ToInt32(Math.Round(TotalPag));
-            PagTotal++;
+            PagTotal = Math.Max(1, (SQLReport.GetAll2().Count + 8) / 9);
 
             Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
             ListViewProducts.ItemsSource = SQLReport.GetAll();

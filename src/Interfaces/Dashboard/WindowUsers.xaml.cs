@@ -84,11 +84,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 // This list is used only for its Count, which feeds the page total.
                 ListProfiles2 = SQLProfile.GetAllP2();
             });
-            // Count / 9 is integer division, so the Math.Round below sees a whole number. For
-            // example, 20 profiles give 2, and the increment makes that 3 pages.
-            double cal = ListProfiles2.Count / 9;
-            PagTotal = Convert.ToInt32(Math.Round(cal));
-            PagTotal++;
+            // All rows divided by 9, rounded up: 18 profiles give 2 pages, 19 give 3.
+            PagTotal = Math.Max(1, (ListProfiles2.Count + 8) / 9);
             Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
             ListViewProducts.ItemsSource = ListProfiles;
 
