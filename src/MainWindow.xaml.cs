@@ -29,6 +29,10 @@ namespace PAP_GoFast_Desktop
             await Task.Run(() =>
             {
                 user = SQLUser.GetLogin(email, password);
+                // GetLogin reads the password as stored (encrypted); the account page saves what
+                // it is handed, so the dashboard gets the user as SQLUser.Get reads it.
+                if (user != null)
+                    user = SQLUser.Get(user.Id);
                 // The theme is the "Escuro"/"Claro" value that WindowSettings writes to the
                 // user's configs.
                 if (user != null)

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 {
@@ -10,6 +11,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         public WindowAcercaDe()
         {
             InitializeComponent();
+            // The text inherits this colour; the Label's style sets its own, so it is painted too.
+            Foreground = Settings.TemaEscuro ? Brushes.White : Brushes.Black;
+            LabelTitulo.Foreground = Foreground;
         }
     }
 }
