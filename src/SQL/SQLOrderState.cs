@@ -675,9 +675,9 @@ namespace PAP_GoFast_Desktop.SQL
 
             int nUserOrder = 0;
 
-            // The filter runs in memory over every order returned by SQLUserOrder.GetAll(), so
+            // The filter runs in memory over every order returned by SQLUserOrder.GetAll2(), so
             // each check loads the full order list and its cost grows with it.
-            foreach (UserOrder userOrderIteration in SQLUserOrder.GetAll())
+            foreach (UserOrder userOrderIteration in SQLUserOrder.GetAll2())
             {
                 if (userOrderIteration.OrderState.Id == OrderState.Id)
                 {

@@ -437,6 +437,77 @@ namespace PAP_GoFast_Desktop.SQL
             return lst;
         }
         /// <summary>
+        /// Filters by three inclusive ranges given in pairs: user type description, user name and
+        /// creation date, built like SQLUserEstafetaVehicle's filter ("~" closes the text ranges,
+        /// the end date counts in full). Returns null after showing a dialog on any error.
+        /// </summary>
+        public static List<Profile> GetAllFiltro(string coluninit, string colunfinal, string coluninit2, string colunfinal2, string coluninit3, string colunfinal3)
+        {
+            var lst = new List<Profile>();
+            try
+            {
+                using (var conn = SQL_Connection.OpenConnection())
+                {
+                    switch (SQL_Connection.DBMS_ACTIVE)
+                    {
+                        case 1:
+                        case 2:
+                        case 3:
+                        case 4:
+                        case 5:
+                            using (var cmd = new MySqlCommand())
+                            {
+                                cmd.CommandText = "SELECT profile.UserTypeID, profile.UserID, profile.DateCreate FROM profile " +
+                                    "Inner join usertype as usertype ON profile.UserTypeID = usertype.id Inner join user as user2 ON profile.UserID = user2.id " +
+                                    "and usertype.Descri between @typeinit and @typefinal and user2.Name between @nameinit and @namefinal " +
+                                    "and profile.DateCreate between @datainit and @datafinal;";
+                                cmd.CommandType = System.Data.CommandType.Text;
+                                cmd.Connection = (MySqlConnection)conn;
+                                cmd.Parameters.Add(new MySqlParameter("@typeinit", coluninit ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@typefinal", colunfinal + "~"));
+                                cmd.Parameters.Add(new MySqlParameter("@nameinit", coluninit2 ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@namefinal", colunfinal2 + "~"));
+                                cmd.Parameters.Add(new MySqlParameter("@datainit", coluninit3 ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@datafinal", colunfinal3 + " 23:59:59"));
+                                using (var reader = cmd.ExecuteReader())
+                                {
+                                    while (reader.Read())
+                                    {
+                                        lst.Add(new Profile(
+                                            reader.GetDateTime(reader.GetOrdinal("DateCreate")),
+                                            new User(reader.GetInt32(reader.GetOrdinal("UserID"))),
+                                            new UserType(reader.GetInt32(reader.GetOrdinal("UserTypeID")))));
+                                    }
+                                }
+                            }
+                            break;
+                        default:
+                            System.Windows.MessageBox.Show("O DBMS Ativo não está definido: SQLProfile - GetAllFiltro()",
+                                "SQLProfile - GetAllFiltro() - switch(dbms)", System.Windows.MessageBoxButton.OK,
+                                System.Windows.MessageBoxImage.Information);
+                            break;
+                    }
+                }
+
+                foreach (Profile profile in lst)
+                {
+                    profile.User = SQLUser.Get(profile.User.Id);
+                    profile.UserType = SQLUserType.Get(profile.UserType.Id);
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Erro: SQLProfile - GetAllFiltro() - \n" + ex);
+                System.Windows.MessageBox.Show(
+                    "SQLProfile - GetAllFiltro() - \n Ocorreram problemas com a ligação à Base de Dados: \n" + ex,
+                    "SQLProfile - GetAllFiltro() - Catch", System.Windows.MessageBoxButton.OK,
+                    System.Windows.MessageBoxImage.Error);
+                return null;
+            }
+
+            return lst;
+        }
+        /// <summary>
         /// nPag is the number of rows skipped, not a page index. For page p counted from 0 with n
         /// items per page, pass p * n. For example, nPag 20 and nItems 10 return the 21st to 30th
         /// rows.

@@ -545,7 +545,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             // Loads every user rating and counts matches in memory, so the cost grows with the
             // size of that table, not with the rows that use this rating.
-            foreach (var ur in SQLUserRating.GetAll())
+            foreach (var ur in SQLUserRating.GetAll(0, int.MaxValue))
             {
                 if (ur.Rating.Id == Rating.Id)
                 {

@@ -1654,7 +1654,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os profiles
             int countprofiles = 0;
-            foreach (Profile item in SQLProfile.GetAll())
+            foreach (Profile item in SQLProfile.GetAll2())
             {
                 if (item.User.Id == user.Id)
                 {
@@ -1666,7 +1666,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserConfig
             int count = 0;
-            foreach (UserConfig item in SQLUserConfig.GetAll())
+            foreach (UserConfig item in SQLUserConfig.GetAll2())
             {
                 if(item.User == null)
                 {
@@ -1685,7 +1685,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserRating
             int count1 = 0;
-            foreach (UserRating item in SQLUserRating.GetAll())
+            foreach (UserRating item in SQLUserRating.GetAll(0, int.MaxValue))
             {
                 if (item.UserClient.Id == user.Id)
                 {
@@ -1696,7 +1696,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count1 > 0) sb.AppendLine("- UserRating Cliente (" + count1.ToString() + "); ");
 
             int count2 = 0;
-            foreach (UserRating item in SQLUserRating.GetAll())
+            foreach (UserRating item in SQLUserRating.GetAll(0, int.MaxValue))
             {              
 
                 if (item.UserEstafeta.Id == user.Id)
@@ -1710,7 +1710,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os report
             int count3 = 0;
-            foreach (Report item in SQLReport.GetAll())
+            foreach (Report item in SQLReport.GetAll2())
             {
                 if(item.UserClient.Id == user.Id)
                 {
@@ -1722,7 +1722,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count3 > 0) sb.AppendLine("- Report Cliente (" + count3.ToString() + "); ");
 
             int count4 = 0;
-            foreach (Report item in SQLReport.GetAll())
+            foreach (Report item in SQLReport.GetAll2())
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1735,7 +1735,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os Favorite
             int count5 = 0;
-            foreach (Favorite item in SQLFavorite.GetAll())
+            foreach (Favorite item in SQLFavorite.GetAll(0, int.MaxValue))
             {
                 if(item.UserClient.Id == user.Id)
                 {
@@ -1747,7 +1747,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count5 > 0) sb.AppendLine("- Favorite Cliente (" + count5.ToString() + "); ");
 
             int count6 = 0;
-            foreach (Favorite item in SQLFavorite.GetAll())
+            foreach (Favorite item in SQLFavorite.GetAll(0, int.MaxValue))
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1760,7 +1760,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserOrder
             int count7 = 0;
-            foreach (UserOrder item in SQLUserOrder.GetAll())
+            foreach (UserOrder item in SQLUserOrder.GetAll2())
             {
                 if (item.UserClient.Id == user.Id)
                 {
@@ -1771,7 +1771,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count7 > 0) sb.AppendLine("- Order Cliente (" + count7.ToString() + "); ");
 
             int count8 = 0;
-            foreach (UserOrder item in SQLUserOrder.GetAll())
+            foreach (UserOrder item in SQLUserOrder.GetAll2())
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1783,7 +1783,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //contar os UserEstafetaVehicle
             int count9 = 0;
-            foreach (UserEstafetaVehicle item in SQLUserEstafetaVehicle.GetAll())
+            foreach (UserEstafetaVehicle item in SQLUserEstafetaVehicle.GetAll(0, int.MaxValue))
             {
                 if (item.User.Id == user.Id)
                 {
@@ -1795,7 +1795,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserNotification
             int count10 = 0;
-            foreach (UserNotification item in SQLUserNotification.GetAll())
+            foreach (UserNotification item in SQLUserNotification.GetAll(0, int.MaxValue))
             {
                 if (item.UserSend.Id == user.Id)
                 {
@@ -1806,7 +1806,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count10 > 0) sb.AppendLine("- UserNotification User Envia (" + count10.ToString() + "); ");
 
             int count11 = 0;
-            foreach (UserNotification item in SQLUserNotification.GetAll())
+            foreach (UserNotification item in SQLUserNotification.GetAll(0, int.MaxValue))
             {
                 if (item.UserRecive.Id == user.Id)
                 {

@@ -715,6 +715,76 @@ namespace PAP_GoFast_Desktop.SQL {
 
 
 
+        /// <summary>
+        /// Filters by four inclusive ranges given in pairs: client name, courier name, reference and
+        /// state description. Each range can be left open by passing "" or null at either end, since
+        /// the upper bound gets "~" appended, as in SQLUserEstafetaVehicle's filter.
+        /// </summary>
+        public static List<UserOrder> GetAllFiltro(string coluninit, string colunfinal, string coluninit2, string colunfinal2, string coluninit3, string colunfinal3, string coluninit4, string colunfinal4) {
+            List<UserOrder> Orders = new List<UserOrder>();
+            try {
+                using (var conn = SQL_Connection.OpenConnection()) {
+                    switch (SQL_Connection.DBMS_ACTIVE) {
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
+                            using (MySqlCommand cmd = new MySqlCommand()) {
+                                cmd.CommandText = "SELECT uo.ID, uo.UserClientID, uo.UserEstafetaID, uo.OrderStateID, uo.Obs, uo.Reference, uo.Weight " +
+                                    "FROM userorder as uo Inner join user as client ON uo.UserClientID = client.ID " +
+                                    "Inner join user as courier ON uo.UserEstafetaID = courier.ID " +
+                                    "Inner join orderstate as os ON uo.OrderStateID = os.ID " +
+                                    "and client.Name between @clientinit and @clientfinal and courier.Name between @courierinit and @courierfinal " +
+                                    "and uo.Reference between @referenceinit and @referencefinal and os.Descri between @stateinit and @statefinal;";
+                                cmd.CommandType = System.Data.CommandType.Text;
+                                cmd.Connection = (MySqlConnection)conn;
+                                cmd.Parameters.Add(new MySqlParameter("@clientinit", coluninit ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@clientfinal", colunfinal + "~"));
+                                cmd.Parameters.Add(new MySqlParameter("@courierinit", coluninit2 ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@courierfinal", colunfinal2 + "~"));
+                                cmd.Parameters.Add(new MySqlParameter("@referenceinit", coluninit3 ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@referencefinal", colunfinal3 + "~"));
+                                cmd.Parameters.Add(new MySqlParameter("@stateinit", coluninit4 ?? ""));
+                                cmd.Parameters.Add(new MySqlParameter("@statefinal", colunfinal4 + "~"));
+                                using (MySqlDataReader dr = cmd.ExecuteReader()) {
+                                    while (dr.Read()) {
+                                        Orders.Add(new UserOrder(dr.GetInt32(dr.GetOrdinal("ID")),
+                                                                 new User(dr.GetInt32(dr.GetOrdinal("UserClientID"))),
+                                                                 new User(dr.GetInt32(dr.GetOrdinal("UserEstafetaID"))),
+                                                                 new OrderState(dr.GetInt32(dr.GetOrdinal("OrderStateID"))),
+                                                                 dr["Obs"].ToString(),
+                                                                 dr["Reference"].ToString(),
+                                                                 dr.GetDouble(dr.GetOrdinal("Weight"))));
+                                    }
+                                }
+                            }
+                            break;
+                        default:
+                            MessageBox.Show("O DBMS Ativo não está definido: SQLOrder - GetAllFiltro()",
+                                            "SQLOrder - GetAllFiltro() - Switch(DBMSactive)",
+                                            MessageBoxButton.OK,
+                                            MessageBoxImage.Asterisk);
+                            break;
+                    }
+                }
+                foreach (UserOrder Order in Orders) {
+                    Order.UserClient = SQLUser.Get(Order.UserClient.Id);
+                    Order.UserEstafeta = SQLUser.Get(Order.UserEstafeta.Id);
+                    Order.OrderState = SQLOrderState.Get(Order.OrderState.Id);
+                }
+            } catch (Exception e) {
+                Console.WriteLine("Erro: SQLOrder - GetAllFiltro() - \n" + e.ToString());
+                MessageBox.Show("SQLOrder - GetAllFiltro() - \n " +
+                    "Ocorreram problemas com a ligação à Base de Dados: \n" + e.ToString(),
+                    "SQLOrder - GetAllFiltro() - Catch",
+                    MessageBoxButton.OK,
+                    MessageBoxImage.Error);
+                return null;
+            }
+            return Orders;
+        }
+
         /*
             * Ordens da Estafeta/Empregado - Admin - por estado
             */

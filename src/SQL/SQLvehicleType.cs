@@ -812,7 +812,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             // This loads every courier vehicle and counts those using this type. The cost grows
             // with the size of that table, not with the matches.
-            foreach (var item in SQLUserEstafetaVehicle.GetAll())
+            foreach (var item in SQLUserEstafetaVehicle.GetAll(0, int.MaxValue))
             {
                 // Types are compared by Id only, so a copy of the object with the same Id counts
                 // as the same type.

@@ -159,5 +159,35 @@ namespace PAP_GoFast_Desktop.Tests
 
             Assert.Throws<DllNotFoundException>(() => SQLRating.CheckRelationalIntegrityViolation(bom));
         }
+
+        [Fact]
+        public void ARowUsedOnlyPastTheTenthRecordCannotBeDeleted()
+        {
+            User[] users = Enumerable.Range(0, 11).Select(i => NewUser("u" + i, "U" + i)).ToArray();
+            SQLRating.Add(new Rating(0, "Bom", 4, "Verde"));
+            SQLRating.Add(new Rating(0, "Mau", 1, "Vermelho"));
+            Rating[] ratings = SQLRating.GetAll().ToArray();
+            SQLVehicleType.Add(new VehicleType(0, "Mota"));
+            SQLVehicleType.Add(new VehicleType(0, "Carro"));
+            VehicleType[] types = SQLVehicleType.GetAll().ToArray();
+            // Ten records of the first value, then the last record, the only one that uses the
+            // second value (for profiles the tenth, since their first list holds nine).
+            for (int i = 0; i < 11; i++)
+            {
+                bool last = i == 10;
+                if (i < 10) SQLProfile.Add(new Profile(DateTime.Now, users[i], new UserType(i == 9 ? 7 : 5)));
+                SQLUserOrder.Add(new UserOrder(0, users[0], last ? users[10] : users[0], new OrderState(last ? 4 : 5), "", (i + 1).ToString(), 1));
+                SQLReport.Add(new Report(0, "Atraso", DateTime.Now, users[0], users[1], new ReportState(last ? 4 : 3)));
+                SQLUserEstafetaVehicle.Add(new UserEstafetaVehicle(0, DateTime.Today, "AA-00-BB", last ? types[1] : types[0], users[1]));
+                SQLUserRating.Add(new UserRating(DateTime.Now, last ? ratings[1] : ratings[0], users[i], users[0]));
+            }
+
+            Assert.Throws<DllNotFoundException>(() => SQLUserType.CheckRelationalIntegrityViolation(new UserType(7)));
+            Assert.Throws<DllNotFoundException>(() => SQLOrderState.CheckRelationalIntegrityViolation(new OrderState(4)));
+            Assert.Throws<DllNotFoundException>(() => SQLReportState.CheckRelationalIntegrityViolation(new ReportState(4)));
+            Assert.Throws<DllNotFoundException>(() => SQLVehicleType.CheckRelationalIntegrityViolation(types[1]));
+            Assert.Throws<DllNotFoundException>(() => SQLRating.CheckRelationalIntegrityViolation(ratings[1]));
+            Assert.Throws<DllNotFoundException>(() => SQLUser.CheckRelationalIntegrityViolation(users[10]));
+        }
     }
 }

@@ -106,6 +106,10 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Equal(new[] { "100", "10" }, SQLUserOrder.GetAll8("10", "", "desc").Select(o => o.Reference));
             Assert.Equal(new[] { "10" }, SQLUserOrder.GetAll9("10", "", "asc", "Joao").Select(o => o.Reference));
             Assert.Equal(2, SQLUserOrder.GetAll88("4").Count);
+            // The order list's filter: client, courier, reference and state ranges, "" leaving an end open.
+            Assert.Equal(new[] { "10", "9" }, SQLUserOrder.GetAllFiltro("A", "A", "J", "J", "", "", "", "").Select(o => o.Reference).OrderByDescending(r => r.Length));
+            Assert.Equal(new[] { "100" }, SQLUserOrder.GetAllFiltro("", "", "", "", "100", "100", "Em", "Em").Select(o => o.Reference));
+            Assert.Empty(SQLUserOrder.GetAllFiltro("B", "", "", "", "", "", "", ""));
 
             UserOrder order = SQLUserOrder.GetAll2().Single(o => o.Reference == "10");
             Assert.Equal(("Frágil", 2.5, "Em Andamento"), (order.Obs, order.Weight, order.OrderState.Descri));

@@ -41,6 +41,11 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Equal(3, SQLProfile.GetAllP2().Count);
             Profile rita = SQLProfile.GetAllP("", "", "asc", 0, 10).Last();
             Assert.Null(rita.UserType);
+            // The profile list's filter: user type, user name and creation date ranges.
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllFiltro("E", "E", "", "", "0000-01-01", today).Select(p => p.User.Id));
+            Assert.Equal(new[] { ana.Id }, SQLProfile.GetAllFiltro("", "", "A", "B", today, "9999-01-01").Select(p => p.User.Id));
+            Assert.Empty(SQLProfile.GetAllFiltro("", "", "", "", "0000-01-01", "2000-01-01"));
         }
 
         [Fact]

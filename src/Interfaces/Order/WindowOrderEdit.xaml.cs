@@ -47,7 +47,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         //Protected//
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            List<UserOrder> orders = SQLUserOrder.GetAll();
+            List<UserOrder> orders = SQLUserOrder.GetAll2();
 
             // Pasting into reference and weight is cancelled, so only keystrokes that pass
             // Double_PreviewTextInput reach these boxes.
@@ -69,7 +69,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                     LabelNome.Content = "Inserir Encomenda";
                     this.comboBoxCliente.Focus();
 
-                    // The new reference is the last listed order's reference plus one, e.g. last
+                    // The new reference is the last of all orders' reference plus one, e.g. last
                     // "41" gives "42". With no orders it starts at 1. int.Parse throws if that
                     // reference is not a whole number.
                     int ultReferen = 0;

@@ -210,6 +210,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
             await Task.Run(() =>
             {
+                listview = SQLUserOrder.GetAllFiltro(init, final, init2, final2, init3, final3, init4, final4);
             });
 
             this.listViewOrder.ItemsSource = null;
@@ -222,6 +223,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         {
             this.listViewOrder.ItemsSource = null;
             this.listViewOrder.Items.Clear();
+            // As the sibling lists: page N starts at row (N-1)*10, read before the increment.
+            this.listViewOrder.ItemsSource = SQLUserOrder.GetAll("asc", Pag * 10, 10);
             Pag++;
             PagLabel.Content = Pag.ToString();
         }
@@ -239,6 +242,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
             {
                 this.listViewOrder.ItemsSource = null;
                 this.listViewOrder.Items.Clear();
+                this.listViewOrder.ItemsSource = SQLUserOrder.GetAll("asc", (Pag - 1) * 10 - 10, 10);
                 Pag--;
                 PagLabel.Content = Pag.ToString();
             }

@@ -29,7 +29,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            listViewProfile.ItemsSource = PAP_GoFast_Desktop.SQL.SQLProfile.GetAll();
+            listViewProfile.ItemsSource = PAP_GoFast_Desktop.SQL.SQLProfile.GetAll(0, 10);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
             // while ItemsSource is set.
             listViewProfile.ItemsSource = null;
             listViewProfile.Items.Clear();
-            listViewProfile.ItemsSource = PAP_GoFast_Desktop.SQL.SQLProfile.GetAll();
+            listViewProfile.ItemsSource = PAP_GoFast_Desktop.SQL.SQLProfile.GetAll(0, 10);
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)
@@ -155,17 +155,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
             var final2 = textboxUserFinal.Text;
             string init3 = "";
             string final3 = "";
-            // An empty picker gives an empty string. In "yyyy/MM/dd" the "/" is replaced by the
-            // current culture's date separator.
+            // An empty picker leaves that end of the range open, as in the sibling lists. In
+            // "yyyy/MM/dd" the "/" is replaced by the current culture's date separator.
             if (textboxDateIni.Text == "")
             {
-                init3 = "";
+                init3 = "0000-01-01";
             }
             else
                 init3 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
             if (textboxDateFinal.Text == "")
             {
-                final3 = "";
+                final3 = "9999-01-01";
             }
             else
                 final3 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
@@ -173,7 +173,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
 
             await Task.Run(() =>
             {
-                
+                listview = PAP_GoFast_Desktop.SQL.SQLProfile.GetAllFiltro(init, final, init2, final2, init3, final3);
             });
             listViewProfile.ItemsSource = null;
             listViewProfile.Items.Clear();

@@ -214,8 +214,13 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
             string init = this.textboxDescriIni.Text;
             string final = this.textboxDescriFinal.Text;
 
-            string init2 = this.colorPickerDe.SelectedColor.Value.ToString();
+            string init2 = "";
             string final2 = "";
+
+            if (this.colorPickerDe.SelectedColor != null)
+            {
+                init2 = this.colorPickerDe.SelectedColor.Value.ToString();
+            }
 
             if (this.colorPickerPara.SelectedColor == null)
             {

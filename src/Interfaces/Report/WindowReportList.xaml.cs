@@ -30,7 +30,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            listViewReport.ItemsSource = SQLReport.GetAll();
+            listViewReport.ItemsSource = SQLReport.GetAll(0, 10);
         }
 
         #region Double click / metodo redundante
@@ -68,7 +68,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
             // ItemsSource is bound.
             listViewReport.ItemsSource = null;
             listViewReport.Items.Clear();
-            listViewReport.ItemsSource = SQLReport.GetAll();
+            listViewReport.ItemsSource = SQLReport.GetAll(0, 10);
         }
 
         #endregion

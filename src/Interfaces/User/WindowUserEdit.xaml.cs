@@ -295,12 +295,12 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                                 rating = double.Parse(textboxRating.Text);
                             }
 
-                            if (user.Gender == 1)
-                                radioM.IsChecked = true;
-                            if (user.Gender == 2)
-                                radioF.IsChecked = true;
-                            if (user.Gender == 3)
-                                radioO.IsChecked = true;
+                            if (radioM.IsChecked == true)
+                                user.Gender = 1;
+                            if (radioF.IsChecked == true)
+                                user.Gender = 2;
+                            if (radioO.IsChecked == true)
+                                user.Gender = 3;
 
                             string zipcode = textboxCodigoPostalE.Text + textboxCodigoPostalD.Text;
 

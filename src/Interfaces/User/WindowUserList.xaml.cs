@@ -464,6 +464,28 @@ namespace PAP_GoFast_Desktop.Interfaces.User
 
         private async void Button_Click(object sender, RoutedEventArgs e)
         {
+            List<PAP_GoFast_Desktop.ClassesEntidade.User> listview = new List<PAP_GoFast_Desktop.ClassesEntidade.User>();
+            // Read here on the UI thread. Post code and NIF are numbers in the database, so an
+            // empty bound there becomes the lowest or highest number instead of text.
+            string init = textboxUsernameIni.Text;
+            string final = textboxUsernameFinal.Text;
+            string init2 = textboxNomeIni.Text;
+            string final2 = textboxNomeFinal.Text;
+            string init3 = textboxEmailIni.Text;
+            string final3 = textboxEmailFinal.Text;
+            string init4 = textboxZipCodeIni.Text == "" ? "0" : textboxZipCodeIni.Text;
+            string final4 = textboxZipCodeFinal.Text == "" ? "9999999" : textboxZipCodeFinal.Text;
+            string init5 = textboxNifIni.Text == "" ? "0" : textboxNifIni.Text;
+            string final5 = textboxNifFinal.Text == "" ? "999999999" : textboxNifFinal.Text;
+
+            await System.Threading.Tasks.Task.Run(() =>
+            {
+                listview = SQL.SQLUser.GetAllFiltro(init, final, init2, final2, init3, final3, init4, final4, init5, final5);
+            });
+
+            listViewUser.ItemsSource = null;
+            listViewUser.Items.Clear();
+            listViewUser.ItemsSource = listview;
         }
 
         /// <summary>
