@@ -18,8 +18,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
     public partial class WindowEstafetasHistory : UserControl
     {                
         /// <summary>
-        /// ListUsers2 holds the first page shown on load, and ListProfiles holds the rows that Next
-        /// displays.
+        /// ListUsers2 holds every courier, shown on load, and ListProfiles holds the rows from
+        /// page 2 on that tell whether Next starts enabled.
         /// </summary>
         List<User> ListUsers2 = new List<User>();
         List<User> ListProfiles = null;
@@ -91,11 +91,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             {
                 Previous.IsEnabled = false;
             }
-            // This is integer division before the widening to double, so 17 rows give 1, and the
-            // increment below makes PagTotal 2.
-            double cal = ListProfiles.Count / 9;
-            PagTotal = Convert.ToInt32(Math.Round(cal));
-            PagTotal++;
+            PagTotal = Math.Max(1, (ListUsers2.Count + 8) / 9);
             Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
 
 
@@ -136,14 +132,23 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             Next.IsEnabled = false;
 
-            // ItemsSource must be detached before Items.Clear, because WPF throws while
-            // ItemsSource is in use.
-            ListViewProducts.ItemsSource = null;
-            ListViewProducts.Items.Clear();
-            // Next shows the list fetched on load and does not query again.
-            ListViewProducts.ItemsSource = ListProfiles;
-            Pag++;
-            Pagina.Content = "Página: " + Pag.ToString();
+            List<User> ListProfiles = null;
+            await Task.Run(() =>
+            {
+                ListProfiles = SQLUser.GetAllRating(Pag * 9, 9);
+            });
+            // An empty next page leaves the rows, Pag and the label as they are.
+            if (ListProfiles.Count != 0)
+            {
+                // ItemsSource must be detached before Items.Clear, because WPF throws while
+                // ItemsSource is in use.
+                ListViewProducts.ItemsSource = null;
+                ListViewProducts.Items.Clear();
+                ListViewProducts.ItemsSource = ListProfiles;
+                Pag++;
+                Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
+                Previous.IsEnabled = true;
+            }
 
             Next.IsEnabled = true;
         }
@@ -152,13 +157,11 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             if (Pag == 1)
             {
-                Next.IsEnabled = false;
             }
             else
             {
                 Previous.IsEnabled = false;
 
-                // This local shadows the field, so the set used by Next stays unchanged.
                 List<User> ListProfiles = null;
                 await Task.Run(() =>
                 {

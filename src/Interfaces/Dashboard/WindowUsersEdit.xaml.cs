@@ -170,7 +170,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
                     else
                     {
-                        var stream = File.Open(FilePath, FileMode.Open);
+                        using var stream = File.Open(FilePath, FileMode.Open);
 
                         var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
                         var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@gofast.example", "YOUR_FIREBASE_PASSWORD");

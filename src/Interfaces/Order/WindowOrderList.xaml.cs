@@ -39,7 +39,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            this.listViewOrder.ItemsSource = SQLUserOrder.GetAll();
+            this.listViewOrder.ItemsSource = SQLUserOrder.GetAll("asc", 0, 10);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         {
             this.listViewOrder.ItemsSource = null;
             this.listViewOrder.Items.Clear();
-            this.listViewOrder.ItemsSource = SQLUserOrder.GetAll();
+            this.listViewOrder.ItemsSource = SQLUserOrder.GetAll("asc", 0, 10);
         }
         
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

@@ -177,7 +177,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             }
                             else
                             {
-                                var stream = File.Open(FilePath, FileMode.Open);
+                                using var stream = File.Open(FilePath, FileMode.Open);
 
                                 var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
                                 var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
@@ -263,7 +263,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             }
                             else
                             {
-                                var stream = File.Open(FilePath, FileMode.Open);
+                                using var stream = File.Open(FilePath, FileMode.Open);
 
                                 var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
                                 var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
