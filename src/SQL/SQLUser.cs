@@ -1684,8 +1684,10 @@ namespace PAP_GoFast_Desktop.SQL
             if (count > 0) sb.AppendLine("- UserConfig (" + count.ToString() + "); ");
 
             //Contar os UserRating
+            // Read once, for both counts below.
+            List<UserRating> userRatings = SQLUserRating.GetAll(0, int.MaxValue);
             int count1 = 0;
-            foreach (UserRating item in SQLUserRating.GetAll(0, int.MaxValue))
+            foreach (UserRating item in userRatings)
             {
                 if (item.UserClient.Id == user.Id)
                 {
@@ -1696,7 +1698,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count1 > 0) sb.AppendLine("- UserRating Cliente (" + count1.ToString() + "); ");
 
             int count2 = 0;
-            foreach (UserRating item in SQLUserRating.GetAll(0, int.MaxValue))
+            foreach (UserRating item in userRatings)
             {              
 
                 if (item.UserEstafeta.Id == user.Id)
@@ -1709,8 +1711,10 @@ namespace PAP_GoFast_Desktop.SQL
             if (count2 > 0) sb.AppendLine("- UserRating Estafeta (" + count2.ToString() + "); ");
 
             //Contar os report
+            // Read once, for both counts below.
+            List<Report> reports = SQLReport.GetAll2();
             int count3 = 0;
-            foreach (Report item in SQLReport.GetAll2())
+            foreach (Report item in reports)
             {
                 if(item.UserClient.Id == user.Id)
                 {
@@ -1722,7 +1726,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count3 > 0) sb.AppendLine("- Report Cliente (" + count3.ToString() + "); ");
 
             int count4 = 0;
-            foreach (Report item in SQLReport.GetAll2())
+            foreach (Report item in reports)
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1734,8 +1738,10 @@ namespace PAP_GoFast_Desktop.SQL
             if (count4 > 0) sb.AppendLine("- Report Estafeta (" + count4.ToString() + "); ");
 
             //Contar os Favorite
+            // Read once, for both counts below.
+            List<Favorite> favorites = SQLFavorite.GetAll(0, int.MaxValue);
             int count5 = 0;
-            foreach (Favorite item in SQLFavorite.GetAll(0, int.MaxValue))
+            foreach (Favorite item in favorites)
             {
                 if(item.UserClient.Id == user.Id)
                 {
@@ -1747,7 +1753,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count5 > 0) sb.AppendLine("- Favorite Cliente (" + count5.ToString() + "); ");
 
             int count6 = 0;
-            foreach (Favorite item in SQLFavorite.GetAll(0, int.MaxValue))
+            foreach (Favorite item in favorites)
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1759,8 +1765,10 @@ namespace PAP_GoFast_Desktop.SQL
             if (count6 > 0) sb.AppendLine("- Favorite Estafeta (" + count6.ToString() + "); ");
 
             //Contar os UserOrder
+            // Read once, for both counts below.
+            List<UserOrder> orders = SQLUserOrder.GetAll2();
             int count7 = 0;
-            foreach (UserOrder item in SQLUserOrder.GetAll2())
+            foreach (UserOrder item in orders)
             {
                 if (item.UserClient.Id == user.Id)
                 {
@@ -1771,7 +1779,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count7 > 0) sb.AppendLine("- Order Cliente (" + count7.ToString() + "); ");
 
             int count8 = 0;
-            foreach (UserOrder item in SQLUserOrder.GetAll2())
+            foreach (UserOrder item in orders)
             {
                 if (item.UserEstafeta.Id == user.Id)
                 {
@@ -1794,8 +1802,10 @@ namespace PAP_GoFast_Desktop.SQL
             if (count9 > 0) sb.AppendLine("- UserEstafetaVehicle Estafeta (" + count9.ToString() + "); ");
 
             //Contar os UserNotification
+            // Read once, for both counts below.
+            List<UserNotification> notifications = SQLUserNotification.GetAll(0, int.MaxValue);
             int count10 = 0;
-            foreach (UserNotification item in SQLUserNotification.GetAll(0, int.MaxValue))
+            foreach (UserNotification item in notifications)
             {
                 if (item.UserSend.Id == user.Id)
                 {
@@ -1806,7 +1816,7 @@ namespace PAP_GoFast_Desktop.SQL
             if (count10 > 0) sb.AppendLine("- UserNotification User Envia (" + count10.ToString() + "); ");
 
             int count11 = 0;
-            foreach (UserNotification item in SQLUserNotification.GetAll(0, int.MaxValue))
+            foreach (UserNotification item in notifications)
             {
                 if (item.UserRecive.Id == user.Id)
                 {
