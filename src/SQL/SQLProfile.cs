@@ -778,7 +778,7 @@ namespace PAP_GoFast_Desktop.SQL
                             string ordem = adc != null && adc.Trim().Equals("DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC";
                             // nPag and nItems form LIMIT offset, count here too, and being ints
                             // they cannot add SQL text.
-                            sql = "SELECT profile.UserTypeID, user.ID as UserID, profile.DateCreate FROM User as user Left Join Profile as profile ON profile.UserID = user.ID and user.Name like @nome Left Join UserType on profile.UserTypeID = UserType.ID Order by user.Name " + ordem + " limit " + nPag + ", " + nItems + ";";
+                            sql = "SELECT profile.UserTypeID, user.ID as UserID, profile.DateCreate FROM User as user Left Join Profile as profile ON profile.UserID = user.ID Left Join UserType on profile.UserTypeID = UserType.ID where user.Name like @nome Order by user.Name " + ordem + " limit " + nPag + ", " + nItems + ";";
                             //escreve console
                             using (var cmd = new MySqlCommand())
                             {
@@ -1100,8 +1100,11 @@ namespace PAP_GoFast_Desktop.SQL
 
                 // These lookups replace the id-only objects built from the reader with fully
                 // loaded ones.
-                Profile.User = SQLUser.Get(Profile.User.Id);
-                Profile.UserType = SQLUserType.Get(Profile.UserType.Id);
+                if (Profile != null)
+                {
+                    Profile.User = SQLUser.Get(Profile.User.Id);
+                    Profile.UserType = SQLUserType.Get(Profile.UserType.Id);
+                }
             }
             catch (Exception ex)
             {

@@ -249,7 +249,7 @@ namespace PAP_GoFast_Desktop.SQL
 
         /// <summary>
         /// Returns ratings whose Descri, Color and Value each fall within the given text range.
-        /// Passing null for every bound leaves each range at "" to "~". Returns null on any
+        /// Passing null for every bound leaves each range open. Returns null on any
         /// database error, an empty list when nothing matches.
         /// </summary>
         public static List<Rating> GetAllFiltro(string colunint, string colunfinal, string colunint2, string colunfinal2, string colunint3, string colunfinal3)
@@ -293,12 +293,14 @@ namespace PAP_GoFast_Desktop.SQL
                                 // digits in ASCII-ordered collations. With colunfinal "B" the
                                 // bound becomes "B~", so "Bom" matches while "C" does not. A null
                                 // upper bound becomes just "~", because C# concatenation treats
-                                // null as empty.
+                                // null as empty. For the numeric Value column "~" would read as 0,
+                                // so a null upper Value is the same very large number the rating
+                                // list sends for an empty one.
                                 command.Parameters.Add(new MySqlParameter("@colunfinal", colunfinal + "~"));
                                 command.Parameters.Add(new MySqlParameter("@colunint2", colunint2 ?? ""));
                                 command.Parameters.Add(new MySqlParameter("@colunfinal2", colunfinal2 + "~"));
                                 command.Parameters.Add(new MySqlParameter("@colunint3", colunint3 ?? ""));
-                                command.Parameters.Add(new MySqlParameter("@colunfinal3", colunfinal3 + "~"));
+                                command.Parameters.Add(new MySqlParameter("@colunfinal3", (colunfinal3 ?? "999999999999999999999999") + "~"));
                                 if (Settings.DEBUG_GERAL && DEBUG_LOCAL)
                                 {
                                     Console.WriteLine("Debug: SQLRating - getAll() - MYSQL - SQLcommand OK");

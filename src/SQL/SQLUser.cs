@@ -148,7 +148,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -246,7 +246,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -344,7 +344,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if(reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if(reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -448,7 +448,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -544,7 +544,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -646,7 +646,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -760,7 +760,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -888,7 +888,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -1016,7 +1016,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -1117,7 +1117,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -1218,7 +1218,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -1320,7 +1320,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else
@@ -1347,7 +1347,7 @@ namespace PAP_GoFast_Desktop.SQL
                 Console.WriteLine("Erro: SQLUser - get() - \n" + e.ToString());
                 MessageBox.Show("SQLUser - Get() - \n Ocorreram problemas com a ligação à Base de Dados: \n" + e.ToString(),
                     "SQLUser - Get() - Catch", MessageBoxButton.OK, MessageBoxImage.Error);
-                
+                return 0;
             }
             return 1;
         }
@@ -1423,7 +1423,7 @@ namespace PAP_GoFast_Desktop.SQL
                                                         reader.GetInt32(reader.GetOrdinal("ZipCode")),
                                                         reader.GetInt64(reader.GetOrdinal("Nif")),
                                                         reader["ProfielPicture"].ToString());
-                                        if (reader.GetInt32(reader.GetOrdinal("Rating")) == 0)
+                                        if (reader.IsDBNull(reader.GetOrdinal("Rating")))
                                         {
                                         }
                                         else

@@ -142,6 +142,8 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Equal(("Excelente", 5, "Verde"), (got.Descri, got.Value, got.Color));
 
             Assert.Equal(new[] { "Excelente" }, SQLRating.GetAllFiltro("A", "F", "", "", "0", "9").Select(r => r.Descri));
+            // No bounds at all: every rating, whatever its Value.
+            Assert.Equal(2, SQLRating.GetAllFiltro(null, null, null, null, null, null).Count);
             Assert.Single(SQLRating.GetAll(1, 10));
 
             SQLRating.Del(bom);

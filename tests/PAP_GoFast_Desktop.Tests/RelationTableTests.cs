@@ -16,6 +16,7 @@ namespace PAP_GoFast_Desktop.Tests
             Profile profile = new Profile(new DateTime(2024, 1, 2), ana, new UserType(5));
             SQLProfile.Add(profile);
             Assert.Equal(new DateTime(2024, 1, 2), SQLProfile.Get(ana.Id, 5).DateCreate);
+            Assert.Null(SQLProfile.Get(ana.Id, 4));
 
             Settings.ProfileTemp = new Profile(ana, new UserType(5));
             profile.UserType = new UserType(7);
@@ -41,6 +42,8 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Equal(3, SQLProfile.GetAllP2().Count);
             Profile rita = SQLProfile.GetAllP("", "", "asc", 0, 10).Last();
             Assert.Null(rita.UserType);
+            // The name search keeps only the users whose name holds the text.
+            Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllP("oa", "oa", "asc", 0, 10).Select(p => p.User.Id));
             // The profile list's filter: user type, user name and creation date ranges.
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllFiltro("E", "E", "", "", "0000-01-01", today).Select(p => p.User.Id));

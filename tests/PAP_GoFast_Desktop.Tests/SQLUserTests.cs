@@ -20,6 +20,9 @@ namespace PAP_GoFast_Desktop.Tests
             SQLUser.Set(ana);
             User got = SQLUser.Get(ana.Id);
             Assert.Equal(("Ana Sousa", "nova", 4.5), (got.Name, got.Password, got.Rating));
+            ana.Rating = 0.3;
+            SQLUser.Set(ana);
+            Assert.Equal(0.3, SQLUser.GetAll().Single().Rating);
 
             SQLUser.Del(ana);
             Assert.Null(SQLUser.Get(ana.Id));
