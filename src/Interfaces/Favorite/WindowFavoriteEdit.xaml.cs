@@ -28,6 +28,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
             InitializeComponent();
             this.SqlDml = sqlDml;
             this.favorite = Favorite;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTempUserFC = null;
+            Settings.UserTempUserFE = null;
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -178,12 +181,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         }
 
         /// <summary>
-        /// Insert check, in order: client first, then courier, then no existing pair with the same
+        /// Insert check, in order: date, client, then courier, then no existing pair with the same
         /// client Id and courier Id. Each missing field is marked red and focused, and is reset
         /// once it passes.
         /// </summary>
         private bool ValidaDados2()
         {
+            if (!ValidaData())
+                return false;
+
             if (Settings.UserTempUserFC == null)
             {
                 comboBoxCliente.Background = Brushes.Red;
@@ -210,7 +216,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
 
                     // Loads every favourite and compares by Id, so a pair that already exists is
                     // rejected whatever its date.
-                    List<PAP_GoFast_Desktop.ClassesEntidade.Favorite> f = SQLFavorite.GetAll();
+                    List<PAP_GoFast_Desktop.ClassesEntidade.Favorite> f = SQLFavorite.GetAll(0, int.MaxValue);
                     foreach (PAP_GoFast_Desktop.ClassesEntidade.Favorite item in f)
                     {
                         if (item.UserClient.Id.Equals(user_cliente.Id) && item.UserEstafeta.Id.Equals(user_estafeta.Id))
@@ -225,11 +231,30 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         }
 
         /// <summary>
+        /// The date is required on insert and on update.
+        /// </summary>
+        private bool ValidaData()
+        {
+            if (datepickerData.SelectedDate == null)
+            {
+                datepickerData.Background = Brushes.Red;
+                datepickerData.Focus();
+                MessageBox.Show("A data tem que ser preenchida!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            datepickerData.Background = FieldBackgroundColor;
+            return true;
+        }
+
+        /// <summary>
         /// Update check. A side with no pick falls back to the loaded user, so a change to only one
         /// side is still checked against the other.
         /// </summary>
         private bool ValidaDados()
         {
+            if (!ValidaData())
+                return false;
+
             PAP_GoFast_Desktop.ClassesEntidade.User user_cliente = null;
             PAP_GoFast_Desktop.ClassesEntidade.User user_estafeta = null;
             if (Settings.UserTempUserFC == null)
@@ -250,10 +275,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                 user_estafeta = Settings.UserTempUserFE;
             }
 
-            List<PAP_GoFast_Desktop.ClassesEntidade.Favorite> f = SQLFavorite.GetAll();
-            // If both sides are still the loaded objects, the record would only match itself. The
-            // duplicate scan is skipped so that a date-only edit is accepted.
-            if (user_cliente == favorite.UserClient && user_estafeta == favorite.UserEstafeta)
+            List<PAP_GoFast_Desktop.ClassesEntidade.Favorite> f = SQLFavorite.GetAll(0, int.MaxValue);
+            // If both sides are still the loaded users, picked again or not, the record would only
+            // match itself. The duplicate scan is skipped so that a date-only edit is accepted.
+            if (user_cliente.Id == favorite.UserClient.Id && user_estafeta.Id == favorite.UserEstafeta.Id)
             {
                 return true;
             }

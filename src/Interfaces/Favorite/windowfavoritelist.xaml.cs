@@ -147,22 +147,30 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
             string final2 = textboxEstafetaFinal.Text;
             string init3 = "";
             string final3 = "";
-            if (textboxDateIni.Text == "")
+            try
             {
-                init3 = "";
-            }
-            else
-            {
-                init3 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
-            }
+                if (textboxDateIni.Text == "")
+                {
+                    init3 = "";
+                }
+                else
+                {
+                    init3 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
+                }
 
-            if (textboxDateFinal.Text == "")
-            {
-                final3 = "";
+                if (textboxDateFinal.Text == "")
+                {
+                    final3 = "";
+                }
+                else
+                {
+                    final3 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                }
             }
-            else
+            catch (FormatException)
             {
-                final3 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                MessageBox.Show("A data não é válida!", "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
             }
 
             // Runs the query off the UI thread. An empty date box becomes an open bound: a missing

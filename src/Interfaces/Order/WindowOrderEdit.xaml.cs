@@ -2,6 +2,7 @@ using MySql.Data.MySqlClient;
 using PAP_GoFast_Desktop.ClassesEntidade;
 using PAP_GoFast_Desktop.SQL;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -41,6 +42,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
             this.SqlDml = sqlDml;
             this.Order = order;
+            // Picks left by a window closed without saving must not reach this one.
+            UserTempOC = null;
+            UserTempOE = null;
         }
 
         #region Events Methods
@@ -155,9 +159,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                     {
                         // Id -1 marks an order not yet stored. Client and courier come from the
                         // picks held in Settings, which ValidaDados has checked are non-null.
-                        // Weight is parsed with the current culture.
+                        // Weight is read by LerPeso, which ValidaDados has checked.
                         Order = new UserOrder(-1, Settings.UserTempOC, Settings.UserTempOE, (OrderState)this.comboBoxOrderState.SelectedValue,
-                                              this.textboxObs.Text, this.textBoxReferencia.Text, double.Parse(this.textBoxPeso.Text));
+                                              this.textboxObs.Text, this.textBoxReferencia.Text, LerPeso().Value);
 
                         SQLUserOrder.Add(Order);
 
@@ -191,7 +195,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                         Order.OrderState = (OrderState)this.comboBoxOrderState.SelectedItem;
                         Order.Obs = this.textboxObs.Text;
                         Order.Reference = this.textBoxReferencia.Text;
-                        Order.Weight = double.Parse(this.textBoxPeso.Text);
+                        Order.Weight = LerPeso().Value;
 
                         SQLUserOrder.Set(Order);
 
@@ -255,8 +259,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         /// <summary>
         /// Insert checks in screen order: Cliente, Estafeta, Estado, Referência, Observação, Peso.
         /// It stops at the first empty field, paints it red, focuses it and warns. Each field
-        /// passed on the way gets its normal background back. Weight is only checked for being
-        /// non-empty here.
+        /// passed on the way gets its normal background back. Weight must be a number.
         /// </summary>
         private bool ValidaDados()
         {
@@ -321,11 +324,11 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                             {
                                 this.textboxObs.Background = this.FieldBackgroundColor;
 
-                                if (this.textBoxPeso.Text == "")
+                                if (LerPeso() == null)
                                 {
                                     this.textBoxPeso.Background = System.Windows.Media.Brushes.Red;
                                     this.textBoxPeso.Focus();
-                                    MessageBox.Show("O campo Peso tem que ser preenchido!", "Campo obrigatório",
+                                    MessageBox.Show("O campo Peso tem que ser preenchido com um número!", "Campo obrigatório",
                                                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                     return false;
                                 }
@@ -383,11 +386,11 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                        {
                             this.textboxObs.Background = this.FieldBackgroundColor;
 
-                            if (this.textBoxPeso.Text == "")
+                            if (LerPeso() == null)
                             {
                                  this.textBoxPeso.Background = System.Windows.Media.Brushes.Red;
                                  this.textBoxPeso.Focus();
-                                 MessageBox.Show("O campo Peso tem que ser preenchido!", "Campo obrigatório",
+                                 MessageBox.Show("O campo Peso tem que ser preenchido com um número!", "Campo obrigatório",
                                                  MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                  return false;
                             }
@@ -400,6 +403,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                        }
                   }
              }
+        }
+
+        /// <summary>
+        /// The weight typed, with a dot or a comma as the decimal separator, or null when it is
+        /// not a number (empty, or with more than one separator).
+        /// </summary>
+        private double? LerPeso()
+        {
+            if (double.TryParse(this.textBoxPeso.Text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out double peso))
+                return peso;
+            return null;
         }
 
         private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)

@@ -29,6 +29,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
             InitializeComponent();
             SqlDml = sqlDml;
             profile = Profile;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTemp = null;
+            Settings.UserTypeTemp = null;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -293,9 +296,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
 
             var list = SQL.SQLProfile.GetAll();
 
-            // When neither picker changed the pair, the duplicate scan is skipped, because
-            // otherwise the record would match itself.
-            if (user == profile.User && userType == profile.UserType)
+            // When the pair is still the profile's own, picked again or not, the duplicate scan is
+            // skipped, because otherwise the record would match itself.
+            if (user.Id == profile.User.Id && userType.Id == profile.UserType.Id)
             {
                 //Alteração na mesma no userType!
             }

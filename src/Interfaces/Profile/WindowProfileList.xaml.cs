@@ -157,18 +157,26 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
             string final3 = "";
             // An empty picker leaves that end of the range open, as in the sibling lists. In
             // "yyyy/MM/dd" the "/" is replaced by the current culture's date separator.
-            if (textboxDateIni.Text == "")
+            try
             {
-                init3 = "0000-01-01";
+                if (textboxDateIni.Text == "")
+                {
+                    init3 = "0000-01-01";
+                }
+                else
+                    init3 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
+                if (textboxDateFinal.Text == "")
+                {
+                    final3 = "9999-01-01";
+                }
+                else
+                    final3 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
             }
-            else
-                init3 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
-            if (textboxDateFinal.Text == "")
+            catch (FormatException)
             {
-                final3 = "9999-01-01";
+                MessageBox.Show("A data não é válida!", "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
             }
-            else
-                final3 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
 
 
             await Task.Run(() =>

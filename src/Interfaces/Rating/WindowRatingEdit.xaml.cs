@@ -175,12 +175,12 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                 }
                 else
                 {
-                    // "100" passes and "150" is refused.
-                    if (int.Parse(textboxValue.Text) > 100)
+                    // "100" passes; "150", or text that is not a whole number, is refused.
+                    if (!int.TryParse(textboxValue.Text, out int valor) || valor > 100)
                     {
                         textboxValue.Background = Brushes.Red;
                         textboxValue.Focus();
-                        MessageBox.Show("O campo Value tem que ter no maximo 100!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                        MessageBox.Show("O campo Value tem que ser um número de no maximo 100!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
                         return false;
                     }
                     else

@@ -25,6 +25,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
 
             SqlDml = sqlDml;
             Report = report;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTempReportC = null;
+            Settings.UserTempReportE = null;
+            Settings.ReportStateTypeTemp = null;
         }
 
         #region Attributes
@@ -146,8 +150,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
 
                 // editar
                 case 2:
-                    // Edit checks only the reason, because untouched pickers fall back to the
-                    // record's existing references.
+                    // Edit checks only the date and the reason, because untouched pickers fall
+                    // back to the record's existing references.
                     if (ValidaDados2())
                     {
 
@@ -257,6 +261,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
         /// </summary>
         private Boolean ValidaDados()
         {
+            if (!ValidaData())
+                return false;
+
             //verificar se o campo do cliente está preenchido
             if (Settings.UserTempReportC == null)
             {
@@ -312,6 +319,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
         /// </summary>
         private Boolean ValidaDados2()
         {
+            if (!ValidaData())
+                return false;
 
             //verificar se o campo da razao está preenchido
             if (textboxReason.Text == "")
@@ -323,6 +332,23 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                 return false;
             }
             textboxReason.Background = FieldBackgroundColor;
+            return true;
+        }
+
+        /// <summary>
+        /// A data é obrigatória ao inserir e ao editar
+        /// </summary>
+        private Boolean ValidaData()
+        {
+            if (datepickerData.SelectedDate == null)
+            {
+                datepickerData.Background = Brushes.Red;
+                datepickerData.Focus();
+
+                MessageBox.Show("A data tem que ser preenchida!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            datepickerData.Background = FieldBackgroundColor;
             return true;
         }
 

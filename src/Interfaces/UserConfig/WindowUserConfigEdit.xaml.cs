@@ -45,6 +45,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
             // reaches the default branch and leaves the window as the XAML defines it.
             SqlDml = sqlDml;
             userConfig = UserConfig;
+            // A pick left by a window closed without saving must not reach this one.
+            Settings.UserTempUserConfig = null;
         }
 
         /// <summary>

@@ -32,6 +32,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
             InitializeComponent();
             SqlDml = sqlDml;
             this.UserEstafetaVehicle = userEstafetaVehicle;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTempEV = null;
+            Settings.VehicleTypeTemp = null;
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -107,7 +110,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                     break;
                 case 2:
                     // Courier and vehicle were filled from the record on load, so only the plate
-                    // is rechecked.
+                    // and the date are rechecked.
                     if (ValidaDados2())
                     {
                         // Content only moves off the loaded name when the picker returned a
@@ -171,8 +174,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         /// <returns>Retorna <see cref="false"/> se não estiverem prenchidos correctamente.</returns>
         private bool ValidaDados()
         {
-            // Checks run vehicle, courier, then plate, and stop at the first failure, which is
-            // painted red and focused. Fields after it keep their current colour.
+            // Checks run vehicle, courier, plate, then date, and stop at the first failure, which
+            // is painted red and focused. Fields after it keep their current colour.
             if (Settings.VehicleTypeTemp == null)
             {
                 comboBoxVaiculo.Background = Brushes.Red;
@@ -202,6 +205,22 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
             textboxMatricula.Background = FieldBackgroundColor;
 
 
+            return ValidaData();
+        }
+
+        /// <summary>
+        /// The date is required on insert and on update.
+        /// </summary>
+        private bool ValidaData()
+        {
+            if (datepickerData.SelectedDate == null)
+            {
+                datepickerData.Background = Brushes.Red;
+                datepickerData.Focus();
+                MessageBox.Show("A data tem que ser preenchida!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            datepickerData.Background = FieldBackgroundColor;
             return true;
         }
 
@@ -217,7 +236,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
             textboxMatricula.Background = FieldBackgroundColor;
 
 
-            return true;
+            return ValidaData();
         }
     }
 }

@@ -191,24 +191,32 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
             string init4 = "";
             string final4 = "";
 
-            if (textboxDateIni.Text == "")
+            try
             {
-                init4 = "";
-            }
-            else
-            {
-                // Convert.ToDateTime parses with the current culture and throws on text it cannot
-                // read, before any query starts.
-                init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
-            }
+                if (textboxDateIni.Text == "")
+                {
+                    init4 = "";
+                }
+                else
+                {
+                    // Convert.ToDateTime parses with the current culture. Text it cannot read is
+                    // warned about below, and no query starts.
+                    init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
+                }
 
-            if (textboxDateFinal.Text == "")
-            {
-                final4 = "";
+                if (textboxDateFinal.Text == "")
+                {
+                    final4 = "";
+                }
+                else
+                {
+                    final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                }
             }
-            else
+            catch (FormatException)
             {
-                final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                MessageBox.Show("A data não é válida!", "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
             }
             // The query runs on a worker thread so the window stays responsive. After the await
             // the code is back on the UI thread, where ItemsSource may be set.

@@ -33,6 +33,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
             InitializeComponent();
             SqlDml = sqlDml;
             UserNotification = userNotification;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTempUserNC = null;
+            Settings.UserTempUserNE = null;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -260,6 +263,22 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                 radioS.Background = FieldBackgroundColor;
                 radioN.Background = FieldBackgroundColor;
             }
+            return ValidaData();
+        }
+
+        /// <summary>
+        /// The date is required on insert and on update.
+        /// </summary>
+        private bool ValidaData()
+        {
+            if (datepickerData.SelectedDate == null)
+            {
+                datepickerData.Background = Brushes.Red;
+                datepickerData.Focus();
+                MessageBox.Show("A data tem que ser preenchida!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            datepickerData.Background = FieldBackgroundColor;
             return true;
         }
 
@@ -306,7 +325,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                 radioS.Background = FieldBackgroundColor;
                 radioN.Background = FieldBackgroundColor;
             }
-            return true;
+            return ValidaData();
         }
     }
 }

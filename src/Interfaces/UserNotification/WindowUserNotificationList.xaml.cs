@@ -173,21 +173,29 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
             string init4 = "";
             string final4 = "";
 
-            // Dates are parsed with the current culture, and Convert.ToDateTime throws on text it
-            // can't parse. An empty box means no bound on that side.
-            if (textboxDateIni.Text == "")
+            // Dates are parsed with the current culture; text Convert.ToDateTime can't parse is
+            // warned about and no query starts. An empty box means no bound on that side.
+            try
             {
-                init4 = "";
-            }
-            else
-                init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
+                if (textboxDateIni.Text == "")
+                {
+                    init4 = "";
+                }
+                else
+                    init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
 
-            if (textboxDateFinal.Text == "")
-            {
-                final4 = "";
+                if (textboxDateFinal.Text == "")
+                {
+                    final4 = "";
+                }
+                else
+                    final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
             }
-            else
-                final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+            catch (FormatException)
+            {
+                MessageBox.Show("A data não é válida!", "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
 
 
 

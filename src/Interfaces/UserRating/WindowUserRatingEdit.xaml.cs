@@ -22,6 +22,10 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             InitializeComponent();
             this.SqlDml = sqlDml;
             this.userRating = UserRating;
+            // Picks left by a window closed without saving must not reach this one.
+            Settings.UserTempUserRC = null;
+            Settings.UserTempUserRE = null;
+            Settings.RatingTemp = null;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -116,8 +120,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                     if (ValidaDados())
                     {
                         // Client, courier and rating come from the Settings slots filled by the
-                        // picker buttons. SelectedDate must be set, because Value throws when it
-                        // is null.
+                        // picker buttons. ValidaDados has checked that SelectedDate is set.
                         userRating = new ClassesEntidade.UserRating(datepickerData.SelectedDate.Value, Settings.RatingTemp, Settings.UserTempUserRC, Settings.UserTempUserRE);
                         SQL.SQLUserRating.Add(userRating);
                         // These slots are shared. They are cleared after saving, or the next
@@ -262,13 +265,15 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                 comboBoxRating.Background = FieldBackgroundColor;
             }
 
+            if (!ValidaData())
+                return false;
 
             ClassesEntidade.User temp = Settings.UserTempUserRC;
             ClassesEntidade.User temp2 = Settings.UserTempUserRE;
 
             // A client may be rated only once per courier. Any existing rating with the same
             // client and courier Ids blocks the insert.
-            var lista = SQL.SQLUserRating.GetAll();
+            var lista = SQL.SQLUserRating.GetAll(0, int.MaxValue);
 
             foreach (var item in lista)
             {
@@ -284,8 +289,27 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             return true;
         }
 
+        /// <summary>
+        /// The date is required on insert and on update.
+        /// </summary>
+        private bool ValidaData()
+        {
+            if (datepickerData.SelectedDate == null)
+            {
+                datepickerData.Background = Brushes.Red;
+                datepickerData.Focus();
+                MessageBox.Show("A data tem que ser preenchida!", "Campo obrigatório", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            datepickerData.Background = FieldBackgroundColor;
+            return true;
+        }
+
         private bool ValidaDados2()
         {
+            if (!ValidaData())
+                return false;
+
             ClassesEntidade.User useRC = null;
             ClassesEntidade.User useRE = null;
 
@@ -309,12 +333,11 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                 useRE = Settings.UserTempUserRE;
             }
 
-            var lista = SQL.SQLUserRating.GetAll();
+            var lista = SQL.SQLUserRating.GetAll(0, int.MaxValue);
 
-            // This is reference equality, so it is true only when both values fell back to the
-            // rating's own objects. That unchanged pair is allowed, because the duplicate search
+            // The rating's own pair, picked again or not, is allowed, because the duplicate search
             // would otherwise find this very rating.
-            if (useRC == userRating.UserClient && useRE == userRating.UserEstafeta)
+            if (useRC.Id == userRating.UserClient.Id && useRE.Id == userRating.UserEstafeta.Id)
             {
                 return true;
             }

@@ -165,24 +165,32 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             string init4 = "";
             string final4 = "";
 
-            if (textboxDateIni.Text == "")
+            try
             {
-                init4 = "";
-            }
-            else
-            {
-                // Parsed with the current culture and sent as yyyy/MM/dd. An empty picker leaves
-                // the bound empty.
-                init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
-            }
+                if (textboxDateIni.Text == "")
+                {
+                    init4 = "";
+                }
+                else
+                {
+                    // Parsed with the current culture and sent as yyyy/MM/dd. An empty picker leaves
+                    // the bound empty.
+                    init4 = Convert.ToDateTime(textboxDateIni.Text).ToString("yyyy/MM/dd");
+                }
 
-            if (textboxDateFinal.Text == "")
-            {
-                final4 = "";
+                if (textboxDateFinal.Text == "")
+                {
+                    final4 = "";
+                }
+                else
+                {
+                    final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                }
             }
-            else
+            catch (FormatException)
             {
-                final4 = Convert.ToDateTime(textboxDateFinal.Text).ToString("yyyy/MM/dd");
+                MessageBox.Show("A data não é válida!", "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
             }
 
             // An empty bound becomes 0000-01-01 or 9999-01-01, so the range stays open on that
