@@ -59,6 +59,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
             listViewFavorite.ItemsSource = null;
             listViewFavorite.Items.Clear();
             listViewFavorite.ItemsSource = SQLFavorite.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

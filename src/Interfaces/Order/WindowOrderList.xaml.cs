@@ -86,6 +86,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
             this.listViewOrder.ItemsSource = null;
             this.listViewOrder.Items.Clear();
             this.listViewOrder.ItemsSource = SQLUserOrder.GetAll("asc", 0, 10);
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
         
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

@@ -70,6 +70,9 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
             listViewOrderState.ItemsSource = null;
             listViewOrderState.Items.Clear();
             listViewOrderState.ItemsSource = SQLOrderState.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         /// <summary>

@@ -68,6 +68,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
             listViewProfile.ItemsSource = null;
             listViewProfile.Items.Clear();
             listViewProfile.ItemsSource = PAP_GoFast_Desktop.SQL.SQLProfile.GetAll(0, 10);
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

@@ -127,6 +127,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
             this.listViewRating.ItemsSource = null;
             this.listViewRating.Items.Clear();
             this.listViewRating.ItemsSource = SQL.SQLRating.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         /// <summary>

@@ -69,6 +69,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
             listViewReport.ItemsSource = null;
             listViewReport.Items.Clear();
             listViewReport.ItemsSource = SQLReport.GetAll(0, 10);
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         #endregion

@@ -108,6 +108,9 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
             listViewReportState.ItemsSource = null;
             listViewReportState.Items.Clear();
             listViewReportState.ItemsSource = SQLReportState.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         #endregion

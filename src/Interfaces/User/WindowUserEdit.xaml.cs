@@ -177,7 +177,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             }
                             else
                             {
-                                using var stream = File.Open(FilePath, FileMode.Open);
+                                using var stream = File.OpenRead(FilePath);
 
                                 var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
                                 var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
@@ -242,6 +242,12 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             MessageBox.Show("Coloque um Rating normal (0.0)!", "Dado Inválido", MessageBoxButton.OK, MessageBoxImage.Warning);
                             return;
                         }
+                        catch (Exception ex)
+                        {
+                            // The picture upload (or the save) failed: the window stays open.
+                            MessageBox.Show("Não foi possível guardar o utilizador:\n" + ex.Message, "Erro", MessageBoxButton.OK, MessageBoxImage.Error);
+                            return;
+                        }
                     }
                     else
                         return;
@@ -263,7 +269,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             }
                             else
                             {
-                                using var stream = File.Open(FilePath, FileMode.Open);
+                                using var stream = File.OpenRead(FilePath);
 
                                 var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
                                 var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
@@ -318,6 +324,12 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                         catch (FormatException)
                         {
                             MessageBox.Show("Coloque um Rating normal (0.0)!", "Dado Inválido", MessageBoxButton.OK, MessageBoxImage.Warning);
+                            return;
+                        }
+                        catch (Exception ex)
+                        {
+                            // The picture upload (or the save) failed: the window stays open.
+                            MessageBox.Show("Não foi possível guardar o utilizador:\n" + ex.Message, "Erro", MessageBoxButton.OK, MessageBoxImage.Error);
                             return;
                         }
                     }

@@ -376,6 +376,9 @@ namespace PAP_GoFast_Desktop.Interfaces.User
             listViewUser.ItemsSource = null;
             listViewUser.Items.Clear();
             listViewUser.ItemsSource = SQL.SQLUser.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

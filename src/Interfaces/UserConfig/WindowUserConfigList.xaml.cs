@@ -68,6 +68,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
             listViewUserConfig.ItemsSource = null;
             listViewUserConfig.Items.Clear();
             listViewUserConfig.ItemsSource = SQLUserConfig.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         /// <summary>

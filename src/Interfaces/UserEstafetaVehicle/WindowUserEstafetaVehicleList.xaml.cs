@@ -85,6 +85,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
 
             //Lista UserEstafetaVehicle
             listViewUserEstafetaVehicle.ItemsSource = SQLUserEstafetaVehicle.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

@@ -84,7 +84,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
             listViewUserNotification.ItemsSource = null;
             listViewUserNotification.Items.Clear();
             listViewUserNotification.ItemsSource = SQLUserNotification.GetAll();
-
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)
         {

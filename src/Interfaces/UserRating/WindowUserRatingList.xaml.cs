@@ -73,6 +73,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             listViewUserRating.ItemsSource = null;
             listViewUserRating.Items.Clear();
             listViewUserRating.ItemsSource = SQLUserRating.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)

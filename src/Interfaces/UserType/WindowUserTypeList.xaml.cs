@@ -98,6 +98,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
             listViewUserType.ItemsSource = null;
             listViewUserType.Items.Clear();
             listViewUserType.ItemsSource = SQLUserType.GetAll();
+            // GetAll is the first page.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private async void listViewUserType_Click(object sender, RoutedEventArgs e)
@@ -106,8 +109,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
             List<ClassesEntidade.UserType> litviewDesc = null;
 
             // The header text is matched with and without its arrow, because the arrow is written
-            // into the header after each sort.
-            if (((GridViewColumnHeader)e.OriginalSource).Column.Header.ToString() == "Descrição" | ((GridViewColumnHeader)e.OriginalSource).Column.Header.ToString() == "Descrição ↓" | ((GridViewColumnHeader)e.OriginalSource).Column.Header.ToString() == "Descrição ↑")
+            // into the header after each sort. The filler right of the last column has no column.
+            if (((GridViewColumnHeader)e.OriginalSource).Column?.Header.ToString() == "Descrição" | ((GridViewColumnHeader)e.OriginalSource).Column?.Header.ToString() == "Descrição ↓" | ((GridViewColumnHeader)e.OriginalSource).Column?.Header.ToString() == "Descrição ↑")
             {
                 await Task.Run(() =>
                 {
@@ -116,25 +119,24 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                 });
 
                 List<ClassesEntidade.UserType> lit = (List<ClassesEntidade.UserType>)this.listViewUserType.ItemsSource;
-                ClassesEntidade.UserType lastItem1 = lit.First();
-                ClassesEntidade.UserType lastItem2 = litviewAsc.First();
-                ClassesEntidade.UserType lastItem3 = litviewDesc.First();
+                ClassesEntidade.UserType lastItem1 = lit.FirstOrDefault();
+                ClassesEntidade.UserType lastItem2 = litviewAsc.FirstOrDefault();
+                ClassesEntidade.UserType lastItem3 = litviewDesc.FirstOrDefault();
 
                 #region AscDesc
 
                 // The current order is guessed from the first row alone. If it matches the first
                 // ascending row, descending is shown next; otherwise ascending is shown. With a
-                // single row, or equal first descriptions, the first test always matches. All
-                // three lists must be non-empty because First throws, and ItemsSource must be a
-                // List.
-                if (lastItem1.Descri == lastItem2.Descri)
+                // single row, or equal first descriptions, the first test always matches. An empty
+                // shown list has no first row and gets ascending. ItemsSource must be a List.
+                if (lastItem1?.Descri == lastItem2?.Descri)
                 {
                     listViewUserType.ItemsSource = null;
                     listViewUserType.Items.Clear();
                     listViewUserType.ItemsSource = litviewDesc;
                     ((GridViewColumnHeader)e.OriginalSource).Column.Header = "Descrição ↓";
                 }
-                else if (lastItem1.Descri == lastItem3.Descri)
+                else if (lastItem1?.Descri == lastItem3?.Descri)
                 {
                     listViewUserType.ItemsSource = null;
                     listViewUserType.Items.Clear();

@@ -120,6 +120,9 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
             // first. The same order is needed wherever the list is reloaded.
             listViewVehicleType.Items.Clear();
             listViewVehicleType.ItemsSource = SQLVehicleType.GetAll();
+            // The first page is shown again.
+            Pag = 1;
+            PagLabel.Content = Pag.ToString();
         }
 
         private void ButtonFechar_Click(object sender, RoutedEventArgs e)
