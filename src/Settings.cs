@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Threading;
 using PAP_GoFast_Desktop.ClassesEntidade;
 
@@ -32,6 +33,25 @@ namespace PAP_GoFast_Desktop
         /// reading the rest of Settings from any thread needs no Dispatcher.
         /// </summary>
         public static DispatcherTimer TimerAtualizarDashboard => timerAtualizarDashboard ??= new DispatcherTimer();
+
+        #endregion
+
+        #region Armazenamento
+
+        /// <summary>
+        /// The picture store's API key and the account that uploads the users' pictures: the
+        /// settings GOFAST_FIREBASE_API_KEY, GOFAST_UPLOADER_EMAIL and GOFAST_UPLOADER_PASSWORD
+        /// (environment variables), so that no key or password is built into the program.
+        /// </summary>
+        public static string FirebaseApiKey => Environment.GetEnvironmentVariable("GOFAST_FIREBASE_API_KEY");
+        public static string UploaderEmail => Environment.GetEnvironmentVariable("GOFAST_UPLOADER_EMAIL");
+        public static string UploaderPassword => Environment.GetEnvironmentVariable("GOFAST_UPLOADER_PASSWORD");
+
+        /// <summary>
+        /// The secret of the realtime database that holds the couriers' locations: the setting
+        /// GOFAST_FIREBASE_AUTH_SECRET (an environment variable).
+        /// </summary>
+        public static string FirebaseAuthSecret => Environment.GetEnvironmentVariable("GOFAST_FIREBASE_AUTH_SECRET");
 
         #endregion
 

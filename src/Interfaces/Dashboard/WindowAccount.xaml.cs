@@ -115,10 +115,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
                     else
                     {
-                        using (Stream stream = File.Open(FilePath, FileMode.Open))
+                        using (Stream stream = File.OpenRead(FilePath))
                         {
-                            var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
-                            var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@gofast.example", "YOUR_STORAGE_PASSWORD");
+                            var auth = new FirebaseAuthProvider(new FirebaseConfig(Settings.FirebaseApiKey));
+                            var authLink = await auth.SignInWithEmailAndPasswordAsync(Settings.UploaderEmail, Settings.UploaderPassword);
                             var cancellation = new CancellationTokenSource();
                             var task = new FirebaseStorage("gofast-storage.example",
                                     new FirebaseStorageOptions
@@ -136,6 +136,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
                     {
                         string zipcode = textBoxZipCode.Text.ToString().Substring(0, 4) + textBoxZipCode.Text.ToString().Substring(5, 3);
+                        // Read before the user is changed, so that a refused number changes nothing.
+                        int zip = int.Parse(zipcode);
+                        long nif = long.Parse(textBoxNif.Text.Trim());
 
                         user.Username = textBoxUsername.Text.Trim();
                         user.Email = textBoxEmail.Text.Trim();
@@ -143,8 +146,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         user.Name = textBoxNome.Text.Trim();
                         user.BornDate = datePicker.SelectedDate.Value;
                         user.Address = textBoxMorada.Text.Trim();
-                        user.ZipCode = int.Parse(zipcode);
-                        user.Nif = long.Parse(textBoxNif.Text.Trim());
+                        user.ZipCode = zip;
+                        user.Nif = nif;
 
                         await Task.Run(() =>
                         {
@@ -161,6 +164,13 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 catch (ArgumentOutOfRangeException)
                 {
                     MessageBox.Show("Coloque o codigo postal corretamente!", "Dado Inválido", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    ButtonEdit.IsEnabled = true;
+                    return;
+                }
+                catch (Exception ex)
+                {
+                    // The picture upload (or the save) failed.
+                    MessageBox.Show("Não foi possível guardar a conta:\n" + ex.Message, "Erro", MessageBoxButton.OK, MessageBoxImage.Error);
                     ButtonEdit.IsEnabled = true;
                     return;
                 }

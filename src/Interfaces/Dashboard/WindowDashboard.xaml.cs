@@ -126,6 +126,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
                 mainCanvas3.Width = pieWidth3;
                 mainCanvas3.Height = pieHeight3;
+                // The wedges and lines of the last drawing are removed before the new ones.
+                mainCanvas.Children.Clear();
+                mainCanvas2.Children.Clear();
+                mainCanvas3.Children.Clear();
 
                 //Inicializar a collection
                 List<Profile> ListProfileEstafeta = null;
@@ -585,6 +589,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
             mainCanvas3.Width = pieWidth3;
             mainCanvas3.Height = pieHeight3;
+            // The wedges and lines of the last drawing are removed before the new ones.
+            mainCanvas.Children.Clear();
+            mainCanvas2.Children.Clear();
+            mainCanvas3.Children.Clear();
 
             //Inicializar a collection
             List<Profile> ListProfileEstafeta = null;

@@ -31,10 +31,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         private DispatcherTimer dispatcherTimer = new DispatcherTimer();
         IFirebaseConfig config = new FirebaseConfig
         {
-            AuthSecret = "YOUR_FIREBASE_AUTH_SECRET",
+            AuthSecret = Settings.FirebaseAuthSecret,
             BasePath = "https://realtime-db.example/"
         };
         IFirebaseClient client;
+        /// <summary>
+        /// Counts the map's loads: the polling loop of an earlier load stops when it sees a newer
+        /// one, or when the map is unloaded.
+        /// </summary>
+        private int carregamentos;
         public WindowMaps()
         {
             InitializeComponent();
@@ -58,32 +63,42 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 listaUsers = SQLUser.GetAllRating();
             });
          
-            while (true)
+            int carregamento = ++carregamentos;
+            while (mapView.IsLoaded && carregamento == carregamentos)
             {
                 await Task.Delay(2000);
                 mapView.Markers.Clear();
                 foreach (var user in listaUsers)
                 {
-                    var defaultat = await client.GetAsync(user.Id+"/Location");
-                    var jsonLat = defaultat.Body.ToString();
-                    var user1 = JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonLat);
-                    ImageBrush imageBrushUser = new ImageBrush();
-                    imageBrushUser.ImageSource = new BitmapImage(new Uri(user.ProfielPicture));
-                    if (user1 != null)
+                    try
                     {
-                        var marker = new GMapMarker(new GMap.NET.PointLatLng(double.Parse(user1["latitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture), double.Parse(user1["longitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture)));
-                        var orangeMarker = new Ellipse
+                        var defaultat = await client.GetAsync(user.Id+"/Location");
+                        var jsonLat = defaultat.Body.ToString();
+                        var user1 = JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonLat);
+                        ImageBrush imageBrushUser = new ImageBrush();
+                        imageBrushUser.ImageSource = new BitmapImage(new Uri(user.ProfielPicture));
+                        if (user1 != null)
                         {
-                            Width = 50,
-                            Height = 50,
-                            Stroke = new SolidColorBrush(Color.FromRgb(0, 0, 0)),
-                            StrokeThickness = 5,
-                            ToolTip = user.Name,
-                            Visibility = Visibility.Visible,
-                            Fill = imageBrushUser
-                        };
-                        marker.Shape = orangeMarker;
-                        mapView.Markers.Add(marker);
+                            var marker = new GMapMarker(new GMap.NET.PointLatLng(double.Parse(user1["latitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture), double.Parse(user1["longitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture)));
+                            var orangeMarker = new Ellipse
+                            {
+                                Width = 50,
+                                Height = 50,
+                                Stroke = new SolidColorBrush(Color.FromRgb(0, 0, 0)),
+                                StrokeThickness = 5,
+                                ToolTip = user.Name,
+                                Visibility = Visibility.Visible,
+                                Fill = imageBrushUser
+                            };
+                            marker.Shape = orangeMarker;
+                            mapView.Markers.Add(marker);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A location that can't be read (no answer, no latitude, no picture) leaves
+                        // this courier off the map until the next round.
+                        Console.WriteLine("Erro: WindowMaps - " + user.Id + " - " + ex.Message);
                     }
                 }
             }

@@ -85,11 +85,13 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 #region ADMIN
                 case 0://ADMIN
                     List<UserOrder> ListUserOrder = null;
+                    List<UserOrder> PrimeiraPagina = null;
                     // The query runs on a worker thread to keep the UI responsive. The list is
                     // read after the await, back on the UI thread.
                     await Task.Run(() =>
                     {
                         ListUserOrder = SQLUserOrder.GetAll2();
+                        PrimeiraPagina = SQLUserOrder.GetAll("asc", 0, 9);
                     });
                     // (Count - 1) / 9 is integer division done before the result becomes a double,
                     // so Math.Round always receives a whole number. The increment below turns it
@@ -99,25 +101,28 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     PagTotal = Convert.ToInt32(Math.Round(cal));
                     PagTotal++;
                     Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
-                    // The whole list returned by GetAll2 is bound here, not a nine-row slice.
-                    ListViewProducts.ItemsSource = ListUserOrder;
+                    // GetAll2 only counts the pages; the first nine rows, in the order the page
+                    // buttons use, are shown.
+                    ListViewProducts.ItemsSource = PrimeiraPagina;
                     break;
                 #endregion
                 #region ESTAFETA
                 case 1://ESTAFETA  
                     LAbel.Content = "Encomendas do Estafeta";
                     List<UserOrder> ListUserOrder2 = null;
+                    List<UserOrder> PrimeiraPagina2 = null;
                     await Task.Run(() =>
                     {
                         // Same count rule as the admin branch, but only for orders matched against
                         // User.Name.
                         ListUserOrder2 = SQLUserOrder.GetAll3(User.Name);
+                        PrimeiraPagina2 = SQLUserOrder.GetAll4(User.Name, "asc", 0, 9);
                     });
                     double cal2 = (ListUserOrder2.Count - 1) / 9;
                     PagTotal = Convert.ToInt32(Math.Round(cal2));
                     PagTotal++;
                     Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
-                    ListViewProducts.ItemsSource = ListUserOrder2;
+                    ListViewProducts.ItemsSource = PrimeiraPagina2;
                     break;
                 #endregion
             }

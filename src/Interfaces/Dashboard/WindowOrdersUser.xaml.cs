@@ -101,7 +101,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
         private void RectangleTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            // DragMove only works while the left button is down.
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)

@@ -111,7 +111,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         /// </summary>
         private void RectangleTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            // DragMove only works while the left button is down.
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
         #endregion
 

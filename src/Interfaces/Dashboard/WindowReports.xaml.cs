@@ -110,6 +110,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             ListViewProducts.ItemsSource = null;
             ListViewProducts.Items.Clear();
             ListViewProducts.ItemsSource = SQLReport.GetAll();
+            // GetAll is the first page.
+            Pag = 1;
+            Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
         }
         #region Paginação
         private async void Button_Click_1(object sender, RoutedEventArgs e)

@@ -259,6 +259,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             }
             else
             {
+                // Disabled during the fetch, as Next is, so a second click cannot step back twice;
+                // each branch sets it again from the new Pag.
+                Previous.IsEnabled = false;
                 if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending) == true)
                 {
                     var variavel = TextBoxPesquisa.Text;
@@ -409,8 +412,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             catch (Exception ex)
             {
                 // Any exception from the query or the list update is shown as a message box
-                // instead of escaping the async void handler.
+                // instead of escaping the async void handler; the search box is usable again.
                 MessageBox.Show(ex.Message);
+                TextBoxPesquisa.IsEnabled = true;
             }
         }
 
@@ -486,6 +490,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                TextBoxPesquisa.IsEnabled = true;
+                ButtonOrd.IsEnabled = true;
             }
         }
     }

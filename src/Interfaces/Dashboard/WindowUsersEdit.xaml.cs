@@ -170,10 +170,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
                     else
                     {
-                        using var stream = File.Open(FilePath, FileMode.Open);
+                        using var stream = File.OpenRead(FilePath);
 
-                        var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
-                        var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@gofast.example", "YOUR_FIREBASE_PASSWORD");
+                        var auth = new FirebaseAuthProvider(new FirebaseConfig(Settings.FirebaseApiKey));
+                        var authLink = await auth.SignInWithEmailAndPasswordAsync(Settings.UploaderEmail, Settings.UploaderPassword);
 
                         var cancellation = new CancellationTokenSource();
 
@@ -206,14 +206,18 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         return;
                     }
 
+                    // Read before the user is changed, so that a refused number changes nothing.
+                    int zip = int.Parse(zipcode);
+                    long nif = long.Parse(textBoxNif.Text.Trim());
+
                     user.Username = textBoxUsername.Text.Trim();
                     user.Email = textBoxEmail.Text.Trim();
                     user.Password = textBoxPassword.Password;
                     user.Name = textBoxNome.Text.Trim();
                     user.BornDate = datePicker.SelectedDate.Value;
                     user.Address = textBoxMorada.Text.Trim();
-                    user.ZipCode = int.Parse(zipcode);
-                    user.Nif = long.Parse(textBoxNif.Text.Trim());
+                    user.ZipCode = zip;
+                    user.Nif = nif;
 
                     await Task.Run(() =>
                     {
@@ -225,6 +229,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 catch (FormatException)
                 {
                     MessageBox.Show("Coloque um Rating normal (0.0)!", "Dado Inválido", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    ButtonEdit.IsEnabled = true;
+                    ButtonDelete.IsEnabled = true;
+
+                    return;
+                }
+                catch (Exception ex)
+                {
+                    // The picture upload (or the save) failed: the window stays open.
+                    MessageBox.Show("Não foi possível guardar o utilizador:\n" + ex.Message, "Erro", MessageBoxButton.OK, MessageBoxImage.Error);
                     ButtonEdit.IsEnabled = true;
                     ButtonDelete.IsEnabled = true;
 
@@ -289,7 +302,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         /// </summary>
         private void RectangleTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            // DragMove only works while the left button is down.
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
 
         private void LabelClose_Click(object sender, RoutedEventArgs e)

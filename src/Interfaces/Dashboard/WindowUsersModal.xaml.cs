@@ -38,7 +38,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
         private void RectangleTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            // DragMove only works while the left button is down.
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)

@@ -32,8 +32,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             List<UserType> ListUserTypes = null;
 
-            // The loop writes into these by index, so this list must be at least as long as the
-            // type list; unused slots keep their placeholder text.
+            // The loop writes into these by index, adds an entry for each type past the third and
+            // then drops the entries no type filled.
             Lists = new List<ListaPersonalizada>()
             {
                 new ListaPersonalizada(){ID = 0, ImageUT = "", Descri = "OLA" },
@@ -43,10 +43,12 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
             await System.Threading.Tasks.Task.Run(() =>
             {
-                ListUserTypes = SQLUserType.GetAll();
+                ListUserTypes = SQLUserType.GetAll(0, int.MaxValue);
 
                 for (int a = 0; a < ListUserTypes.Count; a++)
                 {
+                    if (a == Lists.Count)
+                        Lists.Add(new ListaPersonalizada());
                     Lists[a].ID = ListUserTypes[a].Id;
                     Lists[a].Descri = ListUserTypes[a].Descri;
                     // Icons are chosen by exact description; any other type keeps an empty image.
@@ -63,6 +65,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         Lists[a].ImageUT = "https://firebasestorage.googleapis.com/v0/b/sample-bucket.appspot.com/o/Estafeta.png?alt=media&token=YOUR_COURIER_IMAGE_TOKEN";
                     }
                 }
+                Lists.RemoveRange(ListUserTypes.Count, Lists.Count - ListUserTypes.Count);
             });
 
             // Assigned after the await, back on the UI thread, so the view binds the completed
@@ -93,7 +96,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
         private void RectangleTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            // DragMove only works while the left button is down.
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
 
         private async void ListViewProducts_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -179,8 +179,8 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             {
                                 using var stream = File.OpenRead(FilePath);
 
-                                var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
-                                var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
+                                var auth = new FirebaseAuthProvider(new FirebaseConfig(Settings.FirebaseApiKey));
+                                var authLink = await auth.SignInWithEmailAndPasswordAsync(Settings.UploaderEmail, Settings.UploaderPassword);
                                 var cancellation = new CancellationTokenSource();
 
                                 var task = new FirebaseStorage(
@@ -271,8 +271,8 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             {
                                 using var stream = File.OpenRead(FilePath);
 
-                                var auth = new FirebaseAuthProvider(new FirebaseConfig("YOUR_FIREBASE_API_KEY"));
-                                var authLink = await auth.SignInWithEmailAndPasswordAsync("uploader@mail.example", "YOUR_FIREBASE_PASSWORD");
+                                var auth = new FirebaseAuthProvider(new FirebaseConfig(Settings.FirebaseApiKey));
+                                var authLink = await auth.SignInWithEmailAndPasswordAsync(Settings.UploaderEmail, Settings.UploaderPassword);
                                 var cancellation = new CancellationTokenSource();
 
                                 var task = new FirebaseStorage(
