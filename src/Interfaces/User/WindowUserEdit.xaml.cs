@@ -309,6 +309,9 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                                 user.Gender = 3;
 
                             string zipcode = textboxCodigoPostalE.Text + textboxCodigoPostalD.Text;
+                            // Read before the fields below are changed, so that a refused number leaves them.
+                            int zip = int.Parse(zipcode);
+                            long nif = long.Parse(textboxNif.Text.Trim());
 
                             user.Username = textboxUsername.Text.Trim();
                             user.Email = textboxEmail.Text.Trim();
@@ -316,8 +319,8 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                             user.Name = textboxNome.Text.Trim();
                             user.BornDate = datepickerData.SelectedDate.Value;
                             user.Address = textboxMorada.Text.Trim();
-                            user.ZipCode = int.Parse(zipcode);
-                            user.Nif = long.Parse(textboxNif.Text.Trim());
+                            user.ZipCode = zip;
+                            user.Nif = nif;
                             user.Rating = rating ?? 0;
                             SQLUser.Set(user);
                         }
