@@ -40,11 +40,11 @@ namespace PAP_GoFast_Desktop.SQL
                     // and nothing is written.
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    //SQL
                             using (var command = ((MySqlConnection)conn).CreateCommand())
                             {
@@ -96,11 +96,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    // SQL
                             sqlstr = "SELECT * FROM favorite limit 0, 10;";
 
@@ -173,11 +173,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    // SQL
                             sqlstr = "SELECT * FROM favorite limit " + nPag.ToString() + ", " + nItems.ToString() + ";";
 
@@ -254,11 +254,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    // SQL
                             sqlstr = "SELECT fa.ClienteID, fa.EstafetaID, fa.DateAdded FROM favorite as fa Inner join user as user ON fa.ClienteID = user.id " +
                            "Inner JOIN user as user2 ON fa.EstafetaID = user2.id and user.Name between @coluninit and @colunfinal and user2.Name between @coluninit2" +
@@ -348,11 +348,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // SQL
                             using (var command = new MySqlCommand())
@@ -419,11 +419,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    // SQL
                             using (var command = ((MySqlConnection)conn).CreateCommand())
                             {
@@ -490,11 +490,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1: // <-- Opção 1 da tabela "dbms"
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa: // <-- Opção 1 da tabela "dbms"
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                                                    // SQL
                             using (var command = ((MySqlConnection)conn).CreateCommand())
                             {

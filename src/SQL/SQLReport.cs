@@ -42,11 +42,11 @@ namespace PAP_GoFast_Desktop.SQL {
                     // value only shows an information box and inserts nothing, and the caller gets
                     // no exception.
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQL_Command = ((MySqlConnection)sql_conn).CreateCommand()) {
                                 SQL_Command.CommandType = CommandType.Text;
                                 SQL_Command.CommandText = "INSERT INTO `report`(Reason, DateReport, ClienteID, EstafetaID, ReportStateID)" +
@@ -107,11 +107,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             //Construção da string com os comandos SQL a executar
                             SQL_Query = "SELECT * FROM `report` limit 0, 9;";
 
@@ -203,11 +203,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             //Construção da string com os comandos SQL a executar
                             SQL_Query = "SELECT * FROM `report`;";
 
@@ -287,11 +287,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The '~' added to the upper bound lets descriptions that start with
                             // colunfinal and go on past it still fall inside BETWEEN, in a
                             // collation that sorts '~' after letters and digits. Example: "A" and
@@ -385,11 +385,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             //Construção da string com os comandos SQL a executar
                             SQL_Query = "SELECT * FROM `report` limit " + (nPag).ToString() + ", " + (nItems).ToString() + ";";
 
@@ -471,11 +471,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The '~' on the upper bound and the empty-bound behaviour work
                             // exactly as described in GetAllList.
                             SQL_Query = "SELECT report.ID, report.ClienteID, report.EstafetaID, report.ReportStateID, report.Reason, report.DateReport FROM report as report" +
@@ -560,11 +560,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             string order = adc == null ? "" : adc.Trim();
                             // An ORDER BY direction cannot be passed as a MySqlParameter, so it is
                             // spliced into the statement text. Only ASC or DESC gets through, in
@@ -670,11 +670,11 @@ namespace PAP_GoFast_Desktop.SQL {
                 // Abrir ligação à Base de Dados
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             //Criar o comando a ser enviado à BD
 
                             using (MySqlCommand SQL_Command = new MySqlCommand()) {
@@ -738,11 +738,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQL_Command = ((MySqlConnection)sql_conn).CreateCommand()) {
                                 SQL_Command.CommandType = CommandType.Text;
                                 //Query
@@ -792,11 +792,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (System.Data.Common.DbConnection sql_conn = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand SQL_Command = ((MySqlConnection)sql_conn).CreateCommand()) {
                                 SQL_Command.CommandType = CommandType.Text;
                                 //Query

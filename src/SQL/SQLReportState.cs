@@ -46,11 +46,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MYSQL --------------------- STRING QUERY
                             using (MySqlCommand cmd = ((MySqlConnection)conn).CreateCommand())
                             {
@@ -122,11 +122,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // This overload returns at most the first 10 rows. Nothing else sets
                             // that cap, and no ORDER BY is given, so which 10 rows come back is up
                             // to the server.
@@ -229,11 +229,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The first LIMIT argument is a row offset, not a page number. For
                             // example, nPag 20 with nItems 10 returns rows 21 to 30, and nPag 0
                             // starts at the first row. The caller must multiply page by page size
@@ -330,11 +330,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The rows are sorted by the collation of the Descri column, not by C#
                             // string ordering. Unlike GetAll(), this query has no row limit.
                             query = "SELECT * FROM reportstate Order by reportstate.Descri asc;";
@@ -429,11 +429,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The same query as GetAllAsc with the order reversed. It also has no
                             // row limit.
                             query = "SELECT * FROM reportstate Order by reportstate.Descri desc;";
@@ -530,11 +530,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // Only 1 and 11 set the query text. With any other value of query2,
                             // query stays an empty string when the command is built.
@@ -655,11 +655,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // MYSQL --------------------- COMMAND
                             using (MySqlCommand cmd = new MySqlCommand())
@@ -744,11 +744,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // MYSQL --------------------- STRING QUERY
                             using (MySqlCommand cmd = ((MySqlConnection)conn).CreateCommand())
@@ -819,11 +819,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
 
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
 
                             // MYSQL --------------------- STRING QUERY
                             using (MySqlCommand cmd = ((MySqlConnection)conn).CreateCommand())

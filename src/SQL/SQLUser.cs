@@ -29,11 +29,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             //===================== MYSQL ===================================
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)connection).CreateCommand())
                             {
@@ -97,11 +97,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -195,11 +195,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -293,11 +293,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -396,11 +396,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -493,11 +493,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -595,11 +595,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -693,11 +693,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT ID, Username, Email," +
                                     "CAST(AES_DECRYPT(UNHEX(Password),'AES_KEY_PLACEHOLDER')" +
                                     "AS CHAR(10000) CHARACTER SET utf8) as Password," +
@@ -808,11 +808,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             switch (query2)
                             {
                                 case 1:
@@ -936,11 +936,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             switch(query2)
                             {
                                 case 1:
@@ -1063,11 +1063,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1164,11 +1164,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1265,11 +1265,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1369,11 +1369,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1466,11 +1466,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)connection).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1533,11 +1533,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)connection).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;
@@ -1587,11 +1587,11 @@ namespace PAP_GoFast_Desktop.SQL
                     switch (SQL.SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = (MySqlCommand)((MySqlConnection)connection).CreateCommand())
                             {
                                 cmd.CommandType = CommandType.Text;

@@ -34,11 +34,11 @@ namespace PAP_GoFast_Desktop.SQL {
                     // Values 1 to 5 all take the same MySQL path. Any other value shows a notice
                     // and writes nothing, and the method still returns without error.
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)con).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.CommandText = "INSERT INTO userconfig(Descri, Value, UserID)VALUES(@descri,@value,@userid);";
@@ -88,11 +88,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conSQL = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE){
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Despite the name, this returns only the first ten rows. GetAll2
                             // returns every row, and GetAll(nPag, nItems) returns a chosen window.
                             query = "SELECT * FROM userconfig limit 0, 10;";
@@ -172,11 +172,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conSQL = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE){
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             query = "SELECT * FROM userconfig;";
                             using (MySqlCommand cmd = new MySqlCommand()) {
                                 cmd.CommandText = query;
@@ -239,11 +239,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conSQL = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE){
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // MySQL reads LIMIT as "offset, count", so nPag is the number of rows
                             // to skip, not a page index. Page 3 with 10 rows per page needs nPag =
                             // 20 and nItems = 10. A negative value makes the statement invalid, so
@@ -322,11 +322,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var conSQL = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE){
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // The comma join with userconfig.UserID = user.ID drops every entry
                             // whose UserID is NULL or has no matching user row. This filter never
                             // returns unassigned entries, even though the other list methods do.
@@ -423,11 +423,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var con = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = new MySqlCommand()) {
                                 cmd.CommandType = System.Data.CommandType.Text;
                                 cmd.Connection = (MySqlConnection)con;
@@ -488,11 +488,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var con = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE){
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)con).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.CommandText = "UPDATE userconfig SET " +
@@ -540,11 +540,11 @@ namespace PAP_GoFast_Desktop.SQL {
             try {
                 using (var con = SQL_Connection.OpenConnection()) {
                     switch (SQL_Connection.DBMS_ACTIVE) {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand cmd = ((MySqlConnection)con).CreateCommand()) {
                                 cmd.CommandType = CommandType.Text;
                                 cmd.CommandText = "DELETE FROM userconfig WHERE Id=@id;";

@@ -45,11 +45,11 @@ namespace PAP_GoFast_Desktop.SQL
                     // nothing is written, GetAll returns an empty list and Get returns null.
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // This cast holds only while OpenConnection returns a MySqlConnection
                             // for these DBMS values. Any other connection type throws
                             // InvalidCastException into the catch.
@@ -111,11 +111,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // This overload returns at most the first 10 rows. Rows beyond them
                             // are reached only through the paged or filtered overloads.
                             strCommand = "SELECT * FROM `userestafetavehicle` limit 0, 10;";
@@ -226,11 +226,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // nPag goes into LIMIT as the number of rows to skip, not as a page
                             // number. For the third page of 10 items, the caller passes 20 and 10.
                             // Both values are ints, so the concatenated text holds only digits and
@@ -339,11 +339,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             // Every filter is a BETWEEN range, so a row comes back only when all
                             // four hold at once. The conditions sit in the ON clause of an inner
                             // join, which filters the same way a WHERE would. The inner joins also
@@ -472,11 +472,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand sqlcommand = new MySqlCommand())
                             {
                                 sqlcommand.CommandType = System.Data.CommandType.Text;
@@ -557,11 +557,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand command = (MySqlCommand)cmd.CreateCommand())
                             {
                                 command.CommandType = System.Data.CommandType.Text;
@@ -618,11 +618,11 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     switch (SQL_Connection.DBMS_ACTIVE)
                     {
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 4:
-                        case 5:
+                        case SQL_Connection.DBMS_MYSQLLocalCasa:
+                        case SQL_Connection.DBMS_MYSQLLocalEscola:
+                        case SQL_Connection.DBMS_MYSQLEscola:
+                        case SQL_Connection.DBMS_MYSQLEscolaE:
+                        case SQL_Connection.DBMS_MYSQLIberweb:
                             using (MySqlCommand command = (MySqlCommand)cmd.CreateCommand())
                             {
                                 command.CommandType = System.Data.CommandType.Text;
