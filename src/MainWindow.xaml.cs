@@ -36,7 +36,7 @@ namespace PAP_GoFast_Desktop
                 // The theme is the "Escuro"/"Claro" value that WindowSettings writes to the
                 // user's configs.
                 if (user != null)
-                    temaEscuro = SQLUserConfig.GetAll2().Any(c => c.User != null && c.User.Id == user.Id && c.Value == "Escuro");
+                    temaEscuro = SQLUserConfig.GetAllUnpaged().Any(c => c.User != null && c.User.Id == user.Id && c.Value == "Escuro");
             });
 
             if (user == null)

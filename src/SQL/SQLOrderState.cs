@@ -675,9 +675,9 @@ namespace PAP_GoFast_Desktop.SQL
 
             int nUserOrder = 0;
 
-            // The filter runs in memory over every order returned by SQLUserOrder.GetAll2(), so
+            // The filter runs in memory over every order returned by SQLUserOrder.GetAllUnpaged(), so
             // each check loads the full order list and its cost grows with it.
-            foreach (UserOrder userOrderIteration in SQLUserOrder.GetAll2())
+            foreach (UserOrder userOrderIteration in SQLUserOrder.GetAllUnpaged())
             {
                 if (userOrderIteration.OrderState.Id == OrderState.Id)
                 {

@@ -203,7 +203,7 @@ namespace PAP_GoFast_Desktop.SQL
         /// Same as GetAll but with no row limit, so every profile is returned and each one costs
         /// two further lookups.
         /// </summary>
-        public static List<Profile> GetAll2()
+        public static List<Profile> GetAllUnpaged()
         {
             var lst = new List<Profile>();
             string sql = "";
@@ -752,7 +752,7 @@ namespace PAP_GoFast_Desktop.SQL
         /// DateCreate as NULL. user.ID is aliased to UserID so the row-reading code matches the
         /// other methods.
         /// </summary>
-        public static List<Profile> GetAllP(string coluninit, string colunfinal, string adc, int nPag, int nItems)
+        public static List<Profile> GetAllUsers(string coluninit, string colunfinal, string adc, int nPag, int nItems)
         {
             var lst = new List<Profile>();
             string sql = "";
@@ -886,10 +886,10 @@ namespace PAP_GoFast_Desktop.SQL
             return lst;
         }
                 /// <summary>
-                /// Same row shape as GetAllP, with no name filter, no order and no limit. Every
+                /// Same row shape as GetAllUsers, with no name filter, no order and no limit. Every
                 /// user appears, those without a profile with a placeholder date and no type.
                 /// </summary>
-                public static List<Profile> GetAllP2()
+                public static List<Profile> GetAllUsers()
         {
             var lst = new List<Profile>();
             string sql = "";

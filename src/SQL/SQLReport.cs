@@ -189,7 +189,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Same as GetAll() but with no row limit, so every report is read. Each one then costs
         /// three more lookups: 200 reports mean 600 calls.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAll2() {
+        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAllUnpaged() {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
             List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
             string SQL_Query = "";
@@ -547,7 +547,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Filters by text inside the state description (coluninit1) and inside the EstafetaID
         /// user's name (coluninit). Results are sorted by that name in the direction given by adc.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAll6(string coluninit, string colunfinal, string coluninit1, string colunfinal1, string adc) {
+        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAllByNameAndState(string coluninit, string colunfinal, string coluninit1, string colunfinal1, string adc) {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
             List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
             string SQL_Query = "";

@@ -896,7 +896,7 @@ namespace PAP_GoFast_Desktop.SQL
             int nMovimentosCliente = 0;
             // The usage count is done in memory over every report, not with a query filtered by
             // state. Its cost grows with the size of the report table.
-            List<Report> ListaReport = SQLReport.GetAll2();
+            List<Report> ListaReport = SQLReport.GetAllUnpaged();
 
             foreach (Report Report in ListaReport)
             {

@@ -1654,7 +1654,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os profiles
             int countprofiles = 0;
-            foreach (Profile item in SQLProfile.GetAll2())
+            foreach (Profile item in SQLProfile.GetAllUnpaged())
             {
                 if (item.User.Id == user.Id)
                 {
@@ -1666,7 +1666,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserConfig
             int count = 0;
-            foreach (UserConfig item in SQLUserConfig.GetAll2())
+            foreach (UserConfig item in SQLUserConfig.GetAllUnpaged())
             {
                 if(item.User == null)
                 {
@@ -1712,7 +1712,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os report
             // Read once, for both counts below.
-            List<Report> reports = SQLReport.GetAll2();
+            List<Report> reports = SQLReport.GetAllUnpaged();
             int count3 = 0;
             foreach (Report item in reports)
             {
@@ -1766,7 +1766,7 @@ namespace PAP_GoFast_Desktop.SQL
 
             //Contar os UserOrder
             // Read once, for both counts below.
-            List<UserOrder> orders = SQLUserOrder.GetAll2();
+            List<UserOrder> orders = SQLUserOrder.GetAllUnpaged();
             int count7 = 0;
             foreach (UserOrder item in orders)
             {

@@ -93,7 +93,7 @@ namespace PAP_GoFast_Desktop.SQL {
                         case SQL_Connection.DBMS_MYSQLEscola:
                         case SQL_Connection.DBMS_MYSQLEscolaE:
                         case SQL_Connection.DBMS_MYSQLIberweb:
-                            // Despite the name, this returns only the first ten rows. GetAll2
+                            // Despite the name, this returns only the first ten rows. GetAllUnpaged
                             // returns every row, and GetAll(nPag, nItems) returns a chosen window.
                             query = "SELECT * FROM userconfig limit 0, 10;";
                             using (MySqlCommand cmd = new MySqlCommand()) {
@@ -159,7 +159,7 @@ namespace PAP_GoFast_Desktop.SQL {
         }
 
         // Query para buscar e não limitar campos a carregar no datagrid
-        public static List<UserConfig> GetAll2() {
+        public static List<UserConfig> GetAllUnpaged() {
             // Same as GetAll() but with no LIMIT, so every row of userconfig is loaded and
             // resolved.
             List<UserConfig> tmp = new List<UserConfig>();

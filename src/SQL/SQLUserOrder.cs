@@ -212,7 +212,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /* 
             * TODOS Admin
             */
-        public static List<UserOrder> GetAll2() {
+        public static List<UserOrder> GetAllUnpaged() {
             // Admin list of every order, unpaged. The result and its three follow-up lookups per
             // row grow with the table.
             List<UserOrder> Orders = new List<UserOrder>();
@@ -308,7 +308,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /* 
             * Ordens da Estafeta/Empregado
             */
-        public static List<UserOrder> GetAll3(String nome) {
+        public static List<UserOrder> GetAllEstafeta(String nome) {
             // Orders of one courier, found by the courier's user Name rather than by id.
             List<UserOrder> Orders = new List<UserOrder>();
             String query = "";
@@ -410,7 +410,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /* 
             * Ordens da Estafeta/Empregado
             */
-        public static List<UserOrder> GetAll4(String nome, string asc, int nPag, int nItems) {
+        public static List<UserOrder> GetAllEstafeta(String nome, string asc, int nPag, int nItems) {
             // One page of a courier's orders, sorted by reference. asc goes through SortOrder, and
             // nPag and nItems are ints placed straight into LIMIT.
             List<UserOrder> Orders = new List<UserOrder>();
@@ -616,7 +616,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /* 
             * Ordens da Estafeta/Empregado - Admin
             */
-        public static List<UserOrder> GetAll8(String coluninit, String colunfinal, String adc) {
+        public static List<UserOrder> GetAllByReference(String coluninit, String colunfinal, String adc) {
             // Admin search over all orders by part of the reference, with no paging. Every match
             // is returned and costs three more lookups.
             List<UserOrder> Orders = new List<UserOrder>();
@@ -788,7 +788,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /*
             * Ordens da Estafeta/Empregado - Admin - por estado
             */
-        public static List<UserOrder> GetAll88(String coluninit) {
+        public static List<UserOrder> GetAllByState(String coluninit) {
             // Admin list of orders filtered by state id through a LIKE pattern that the caller
             // supplies whole.
             List<UserOrder> Orders = new List<UserOrder>();
@@ -885,7 +885,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /* 
             * Ordens da Estafeta/Empregado - Admin
             */
-        public static List<UserOrder> GetAll9(String coluninit, String colunfinal, String adc, String nome) {
+        public static List<UserOrder> GetAllEstafetaByReference(String coluninit, String colunfinal, String adc, String nome) {
             // Reference search limited to one courier, by name, combining the admin search pattern
             // with the courier join.
             List<UserOrder> Orders = new List<UserOrder>();

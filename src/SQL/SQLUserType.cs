@@ -684,7 +684,7 @@ namespace PAP_GoFast_Desktop.SQL
             int nProfiles = 0;
             // Every profile is loaded and compared in memory, so the cost of this check grows with
             // the number of profiles. It also runs on a separate connection from the later delete.
-            foreach (Profile profile in SQLProfile.GetAll2())
+            foreach (Profile profile in SQLProfile.GetAllUnpaged())
             {
                 // Matching is by Id only. A profile whose type has the same description but a
                 // different Id does not count.

@@ -26,7 +26,7 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Empty(SQLUserConfig.GetAll(1, 10));
 
             SQLUserConfig.Del(tema);
-            Assert.Empty(SQLUserConfig.GetAll2());
+            Assert.Empty(SQLUserConfig.GetAllUnpaged());
         }
 
         [Fact]
@@ -38,7 +38,7 @@ namespace PAP_GoFast_Desktop.Tests
             Report report = SQLReport.GetAll().Single();
             Assert.Equal(("Atraso", joao.Id), (report.Reason, report.UserEstafeta.Id));
             Assert.Single(SQLReport.GetAllList("Por Tratar", "Por Tratar"));
-            Assert.Single(SQLReport.GetAll6("Jo", "Jo", "Por Tratar", "Por Tratar", "asc"));
+            Assert.Single(SQLReport.GetAllByNameAndState("Jo", "Jo", "Por Tratar", "Por Tratar", "asc"));
 
             // As WindowReportUser treats a report.
             report.ReportState = SQLReportState.Get(4);
@@ -48,7 +48,7 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Single(SQLReport.GetAll("Tratada", "Tratada"));
 
             SQLReport.Del(report);
-            Assert.Empty(SQLReport.GetAll2());
+            Assert.Empty(SQLReport.GetAllUnpaged());
         }
 
         [Fact]
@@ -100,18 +100,18 @@ namespace PAP_GoFast_Desktop.Tests
             SQLUserOrder.Add(new UserOrder(0, ana, joao, new OrderState(5), "", "9", 1));
             SQLUserOrder.Add(new UserOrder(0, ana, rui, new OrderState(4), "", "100", 3));
 
-            Assert.Equal(new[] { "9", "10" }, SQLUserOrder.GetAll3("Joao").Select(o => o.Reference).OrderBy(r => r.Length));
-            Assert.Equal(new[] { "10", "9" }, SQLUserOrder.GetAll4("Joao", "desc", 0, 10).Select(o => o.Reference));
+            Assert.Equal(new[] { "9", "10" }, SQLUserOrder.GetAllEstafeta("Joao").Select(o => o.Reference).OrderBy(r => r.Length));
+            Assert.Equal(new[] { "10", "9" }, SQLUserOrder.GetAllEstafeta("Joao", "desc", 0, 10).Select(o => o.Reference));
             Assert.Equal(new[] { "9", "10", "100" }, SQLUserOrder.GetAll("asc", 0, 10).Select(o => o.Reference));
-            Assert.Equal(new[] { "100", "10" }, SQLUserOrder.GetAll8("10", "", "desc").Select(o => o.Reference));
-            Assert.Equal(new[] { "10" }, SQLUserOrder.GetAll9("10", "", "asc", "Joao").Select(o => o.Reference));
-            Assert.Equal(2, SQLUserOrder.GetAll88("4").Count);
+            Assert.Equal(new[] { "100", "10" }, SQLUserOrder.GetAllByReference("10", "", "desc").Select(o => o.Reference));
+            Assert.Equal(new[] { "10" }, SQLUserOrder.GetAllEstafetaByReference("10", "", "asc", "Joao").Select(o => o.Reference));
+            Assert.Equal(2, SQLUserOrder.GetAllByState("4").Count);
             // The order list's filter: client, courier, reference and state ranges, "" leaving an end open.
             Assert.Equal(new[] { "10", "9" }, SQLUserOrder.GetAllFiltro("A", "A", "J", "J", "", "", "", "").Select(o => o.Reference).OrderByDescending(r => r.Length));
             Assert.Equal(new[] { "100" }, SQLUserOrder.GetAllFiltro("", "", "", "", "100", "100", "Em", "Em").Select(o => o.Reference));
             Assert.Empty(SQLUserOrder.GetAllFiltro("B", "", "", "", "", "", "", ""));
 
-            UserOrder order = SQLUserOrder.GetAll2().Single(o => o.Reference == "10");
+            UserOrder order = SQLUserOrder.GetAllUnpaged().Single(o => o.Reference == "10");
             Assert.Equal(("Frágil", 2.5, "Em Andamento"), (order.Obs, order.Weight, order.OrderState.Descri));
             order.OrderState = new OrderState(5);
             SQLUserOrder.Set(order);

@@ -21,10 +21,10 @@ namespace PAP_GoFast_Desktop.Tests
             Settings.ProfileTemp = new Profile(ana, new UserType(5));
             profile.UserType = new UserType(7);
             SQLProfile.Set(profile);
-            Assert.Equal(7, SQLProfile.GetAll2().Single().UserType.Id);
+            Assert.Equal(7, SQLProfile.GetAllUnpaged().Single().UserType.Id);
 
             SQLProfile.Del(profile);
-            Assert.Empty(SQLProfile.GetAll2());
+            Assert.Empty(SQLProfile.GetAllUnpaged());
         }
 
         [Fact]
@@ -39,11 +39,11 @@ namespace PAP_GoFast_Desktop.Tests
             Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllGrafico("Estafeta", "Estafeta").Select(p => p.User.Id));
             Assert.Equal(new[] { joao.Id, ana.Id }, SQLProfile.GetAll("a", "", "desc").Select(p => p.User.Id));
             // Every user, with or without a profile.
-            Assert.Equal(3, SQLProfile.GetAllP2().Count);
-            Profile rita = SQLProfile.GetAllP("", "", "asc", 0, 10).Last();
+            Assert.Equal(3, SQLProfile.GetAllUsers().Count);
+            Profile rita = SQLProfile.GetAllUsers("", "", "asc", 0, 10).Last();
             Assert.Null(rita.UserType);
             // The name search keeps only the users whose name holds the text.
-            Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllP("oa", "oa", "asc", 0, 10).Select(p => p.User.Id));
+            Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllUsers("oa", "oa", "asc", 0, 10).Select(p => p.User.Id));
             // The profile list's filter: user type, user name and creation date ranges.
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             Assert.Equal(new[] { joao.Id }, SQLProfile.GetAllFiltro("E", "E", "", "", "0000-01-01", today).Select(p => p.User.Id));

@@ -90,7 +90,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     // read after the await, back on the UI thread.
                     await Task.Run(() =>
                     {
-                        ListUserOrder = SQLUserOrder.GetAll2();
+                        ListUserOrder = SQLUserOrder.GetAllUnpaged();
                         PrimeiraPagina = SQLUserOrder.GetAll("asc", 0, 9);
                     });
                     // (Count - 1) / 9 is integer division done before the result becomes a double,
@@ -101,7 +101,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     PagTotal = Convert.ToInt32(Math.Round(cal));
                     PagTotal++;
                     Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
-                    // GetAll2 only counts the pages; the first nine rows, in the order the page
+                    // GetAllUnpaged only counts the pages; the first nine rows, in the order the page
                     // buttons use, are shown.
                     ListViewProducts.ItemsSource = PrimeiraPagina;
                     break;
@@ -115,8 +115,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         // Same count rule as the admin branch, but only for orders matched against
                         // User.Name.
-                        ListUserOrder2 = SQLUserOrder.GetAll3(User.Name);
-                        PrimeiraPagina2 = SQLUserOrder.GetAll4(User.Name, "asc", 0, 9);
+                        ListUserOrder2 = SQLUserOrder.GetAllEstafeta(User.Name);
+                        PrimeiraPagina2 = SQLUserOrder.GetAllEstafeta(User.Name, "asc", 0, 9);
                     });
                     double cal2 = (ListUserOrder2.Count - 1) / 9;
                     PagTotal = Convert.ToInt32(Math.Round(cal2));
@@ -150,7 +150,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     List<UserOrder> ListUserOrder2 = null;
                     await Task.Run(() =>
                     {
-                        ListUserOrder2 = SQLUserOrder.GetAll4(User.Name, "asc", 9 * Pag, 9);
+                        ListUserOrder2 = SQLUserOrder.GetAllEstafeta(User.Name, "asc", 9 * Pag, 9);
                     });
                     if (ListUserOrder2.Count == 0)
                     {
@@ -320,7 +320,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
                         {
-                            ListUserOrder = SQLUserOrder.GetAll4(User.Name, "asc", 9 * Pag, 9);
+                            ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "asc", 9 * Pag, 9);
                         });
                         if (ListUserOrder.Count != 0)
                         {
@@ -345,7 +345,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
                         {
-                            ListUserOrder = SQLUserOrder.GetAll4(User.Name, "asc", 9 * Pag, 9);
+                            ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "asc", 9 * Pag, 9);
                         });
                         if (ListUserOrder.Count != 0)
                         {
@@ -370,7 +370,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
                         {
-                            ListUserOrder = SQLUserOrder.GetAll4(User.Name, "desc", 9 * Pag, 9);
+                            ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "desc", 9 * Pag, 9);
                         });
                         if (ListUserOrder.Count != 0)
                         {
@@ -499,7 +499,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                             List<UserOrder> ListUserOrder = null;
                             await Task.Run(() =>
                             {
-                                ListUserOrder = SQLUserOrder.GetAll4(User.Name, "asc", (9 * (Pag - 1)) - 9, 9);
+                                ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "asc", (9 * (Pag - 1)) - 9, 9);
                             });
                             ListViewProducts.ItemsSource = null;
                             ListViewProducts.Items.Clear();
@@ -524,7 +524,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                             List<UserOrder> ListUserOrder = null;
                             await Task.Run(() =>
                             {
-                                ListUserOrder = SQLUserOrder.GetAll4(User.Name, "asc", (9 * (Pag - 1)) - 9, 9);
+                                ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "asc", (9 * (Pag - 1)) - 9, 9);
                             });
                             ListViewProducts.ItemsSource = null;
                             ListViewProducts.Items.Clear();
@@ -549,7 +549,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                             List<UserOrder> ListUserOrder = null;
                             await Task.Run(() =>
                             {
-                                ListUserOrder = SQLUserOrder.GetAll4(User.Name, "desc", (9 * (Pag - 1)) - 9, 9);
+                                ListUserOrder = SQLUserOrder.GetAllEstafeta(User.Name, "desc", (9 * (Pag - 1)) - 9, 9);
                             });
                             ListViewProducts.ItemsSource = null;
                             ListViewProducts.Items.Clear();
@@ -591,7 +591,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "asc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "asc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -600,7 +600,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "asc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "asc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -609,7 +609,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "desc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "desc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -623,7 +623,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
                         // Courier search additionally passes User.Name.
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "asc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "asc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -632,7 +632,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "asc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "asc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -641,7 +641,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "desc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "desc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -665,7 +665,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "asc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "asc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -677,7 +677,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "desc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "desc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -688,7 +688,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll8(Descr, Descr, "asc");
+                        ListUserOrders = SQLUserOrder.GetAllByReference(Descr, Descr, "asc");
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -705,7 +705,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "asc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "asc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -715,7 +715,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "desc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "desc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
@@ -725,7 +725,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
-                        ListUserOrders = SQLUserOrder.GetAll9(Descr, Descr, "asc", User.Name);
+                        ListUserOrders = SQLUserOrder.GetAllEstafetaByReference(Descr, Descr, "asc", User.Name);
                         ListViewProducts.ItemsSource = null;
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;

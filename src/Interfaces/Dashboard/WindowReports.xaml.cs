@@ -78,7 +78,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 Previous.IsEnabled = false;
             }
 
-            PagTotal = Math.Max(1, (SQLReport.GetAll2().Count + 8) / 9);
+            PagTotal = Math.Max(1, (SQLReport.GetAllUnpaged().Count + 8) / 9);
 
             Pagina.Content = "Página: " + Pag.ToString() + " de " + PagTotal.ToString();
             ListViewProducts.ItemsSource = SQLReport.GetAll();
@@ -251,15 +251,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 List<Report> listview = new List<Report>();
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true) {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "asc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "asc");
                 }
                 else
                 {
                     if (T.IsChecked == true) {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "asc");
                     }
                     else {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "asc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;
@@ -272,17 +272,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true)
                 {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "asc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "asc");
                 }
                 else
                 {
                     if (T.IsChecked == true)
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "asc");
                     }
                     else
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "asc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;
@@ -295,17 +295,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true)
                 {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "desc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "desc");
                 }
                 else
                 {
                     if (T.IsChecked == true)
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "desc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "desc");
                     }
                     else
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "desc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "desc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;
@@ -330,17 +330,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true)
                 {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "asc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "asc");
                 }
                 else
                 {
                     if (T.IsChecked == true)
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "asc");
                     }
                     else
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "asc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;
@@ -357,17 +357,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true)
                 {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "desc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "desc");
                 }
                 else
                 {
                     if (T.IsChecked == true)
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "desc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "desc");
                     }
                     else
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "desc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "desc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;
@@ -382,17 +382,17 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 string pes = TextBoxPesquisa.Text;
                 if (PT.IsChecked == true)
                 {
-                    listview = SQLReport.GetAll6(pes, pes, "Por Tratar", "Por Tratar", "asc");
+                    listview = SQLReport.GetAllByNameAndState(pes, pes, "Por Tratar", "Por Tratar", "asc");
                 }
                 else
                 {
                     if (T.IsChecked == true)
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "Tratada", "Tratada", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "Tratada", "Tratada", "asc");
                     }
                     else
                     {
-                        listview = SQLReport.GetAll6(pes, pes, "", "", "asc");
+                        listview = SQLReport.GetAllByNameAndState(pes, pes, "", "", "asc");
                     }
                 }
                 ListViewProducts.ItemsSource = null;

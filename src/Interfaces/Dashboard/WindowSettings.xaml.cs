@@ -60,16 +60,16 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             if (Tema.IsChecked == true)
             {
                 // The toggle stays disabled until the save and recolouring finish, so a second
-                // click cannot start an overlapping save. If GetAll2 or Set throws, the lines after
+                // click cannot start an overlapping save. If GetAllUnpaged or Set throws, the lines after
                 // it do not run and the toggle stays disabled.
                 Tema.IsEnabled = false;
                 // This is set before the loop so the check inside it holds. It is also the flag
                 // the constructor reads the next time this page is built.
                 Settings.TemaEscuro = true;
-                // GetAll2 (every config row) runs on the UI thread and only Set is moved off it.
+                // GetAllUnpaged (every config row) runs on the UI thread and only Set is moved off it.
                 // Every config row whose user matches is overwritten with the theme value. If there are no such
                 // rows, nothing is saved, but the theme still changes for this session.
-                foreach (var userConfig in SQL.SQLUserConfig.GetAll2())
+                foreach (var userConfig in SQL.SQLUserConfig.GetAllUnpaged())
                 {
                     if (user.Id == userConfig.User.Id)
                     {
@@ -137,7 +137,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 Settings.TemaEscuro = false;
 
                 // This mirrors the dark branch. Every matching row is set to "Claro".
-                foreach (var userConfig in SQL.SQLUserConfig.GetAll2())
+                foreach (var userConfig in SQL.SQLUserConfig.GetAllUnpaged())
                 {
                     if (user.Id == userConfig.User.Id)
                     {

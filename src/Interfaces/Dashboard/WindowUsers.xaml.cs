@@ -80,9 +80,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             // back on the UI thread.
             await Task.Run(() =>
             {
-                ListProfiles = SQLProfile.GetAllP("", "", "asc", (Pag - 1) * 9, 9);
+                ListProfiles = SQLProfile.GetAllUsers("", "", "asc", (Pag - 1) * 9, 9);
                 // This list is used only for its Count, which feeds the page total.
-                ListProfiles2 = SQLProfile.GetAllP2();
+                ListProfiles2 = SQLProfile.GetAllUsers();
             });
             // All rows divided by 9, rounded up: 18 profiles give 2 pages, 19 give 3.
             PagTotal = Math.Max(1, (ListProfiles2.Count + 8) / 9);
@@ -132,7 +132,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             // ItemsSource must be cleared first. Items.Clear throws while an ItemsSource is bound.
             ListViewProducts.ItemsSource = null;
             ListViewProducts.Items.Clear();
-            ListViewProducts.ItemsSource = SQLProfile.GetAllP("", "", "asc", (Pag - 1) * 9, 9);
+            ListViewProducts.ItemsSource = SQLProfile.GetAllUsers("", "", "asc", (Pag - 1) * 9, 9);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 var variavel = TextBoxPesquisa.Text;
                 await Task.Run(() =>
                 {
-                    ListProfiles = SQLProfile.GetAllP(variavel, variavel, "asc", Pag * 9, 9);
+                    ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "asc", Pag * 9, 9);
                 });
                 // An empty result leaves Pag and the list as they were, so clicking past the last
                 // row does not move to a blank page.
@@ -187,7 +187,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 var variavel = TextBoxPesquisa.Text;
                 await Task.Run(() =>
                 {
-                    ListProfiles = SQLProfile.GetAllP(variavel, variavel, "asc", Pag * 9, 9);
+                    ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "asc", Pag * 9, 9);
                 });
                 if (ListProfiles.Count != 0)
                 {
@@ -219,7 +219,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 await Task.Run(() =>
                 {
                     // The Variant icon means descending order, matching the sort button's cycle.
-                    ListProfiles = SQLProfile.GetAllP(variavel, variavel, "desc", Pag * 9, 9);
+                    ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "desc", Pag * 9, 9);
                 });
                 if (ListProfiles.Count != 0)
                 {
@@ -268,7 +268,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     List<ClassesEntidade.Profile> ListProfiles = null;
                     await Task.Run(() =>
                     {
-                        ListProfiles = SQLProfile.GetAllP(variavel, variavel, "asc", ((Pag - 1) * 9) - 9, 9);
+                        ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "asc", ((Pag - 1) * 9) - 9, 9);
                     });
                     ListViewProducts.ItemsSource = null;
                     ListViewProducts.Items.Clear();
@@ -297,7 +297,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     List<ClassesEntidade.Profile> ListProfiles = null;
                     await Task.Run(() =>
                     {
-                        ListProfiles = SQLProfile.GetAllP(variavel, variavel, "asc", ((Pag - 1) * 9) - 9, 9);
+                        ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "asc", ((Pag - 1) * 9) - 9, 9);
                     });
                     ListViewProducts.ItemsSource = null;
                     ListViewProducts.Items.Clear();
@@ -325,7 +325,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     List<ClassesEntidade.Profile> ListProfiles = null;
                     await Task.Run(() =>
                     {
-                        ListProfiles = SQLProfile.GetAllP(variavel, variavel, "desc", ((Pag - 1) * 9) - 9, 9);
+                        ListProfiles = SQLProfile.GetAllUsers(variavel, variavel, "desc", ((Pag - 1) * 9) - 9, 9);
                     });
                     ListViewProducts.ItemsSource = null;
                     ListViewProducts.Items.Clear();

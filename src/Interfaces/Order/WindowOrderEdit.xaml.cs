@@ -51,7 +51,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         //Protected//
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            List<UserOrder> orders = SQLUserOrder.GetAll2();
+            List<UserOrder> orders = SQLUserOrder.GetAllUnpaged();
 
             // Pasting into reference and weight is cancelled, so only keystrokes that pass
             // Double_PreviewTextInput reach these boxes.
