@@ -1,7 +1,4 @@
-using System.Security.Cryptography;
 using System.Windows;
-using FireSharp.Config;
-using FireSharp.Interfaces;
 
 namespace PAP_GoFast_Desktop
 {

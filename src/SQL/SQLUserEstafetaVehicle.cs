@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 using System.Windows;
-using System.Data.SqlClient;
 using System.Data.Common;
 using System.Data;
 

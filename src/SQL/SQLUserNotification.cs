@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
 using System.Windows;
 using MySql.Data.MySqlClient;
 using PAP_GoFast_Desktop.ClassesEntidade;
-using PAP_GoFast_Desktop;
 
 namespace PAP_GoFast_Desktop.SQL
 {

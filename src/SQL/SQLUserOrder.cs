@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using PAP_GoFast_Desktop.SQL;
 using MySql.Data.MySqlClient;
 using System.Windows;
-using MySqlX.XDevAPI.CRUD;
 using System.Data;
 using PAP_GoFast_Desktop.ClassesEntidade;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Mail;
 using MySql.Data.MySqlClient;
 using System.Data;
 using System.Data.Common;
 using System.Windows;
 using PAP_GoFast_Desktop.ClassesEntidade;
-using System.Windows.Media.Media3D;
 
 namespace PAP_GoFast_Desktop.SQL
 {
