@@ -45,7 +45,7 @@ namespace PAP_GoFast_Desktop.SQL
                 {
                     // Only MySQL has a branch. For any other active DBMS the method shows a
                     // message and does nothing else.
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -115,7 +115,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -213,7 +213,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -302,7 +302,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -415,7 +415,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -490,7 +490,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -552,7 +552,7 @@ namespace PAP_GoFast_Desktop.SQL
             {
                 using (DbConnection SQLconn = SQL_Connection.OpenConnection())
                 {
-                    switch ((int)SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
