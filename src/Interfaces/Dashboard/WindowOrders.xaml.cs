@@ -218,14 +218,14 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         /// </summary>
         private async void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            // The sort order is kept only in IcoOrd.Kind and read back here as a number to choose
+            // The sort order is kept only in IcoOrd.Kind and read back here to choose
             // between "asc" and "desc". A Kind that matches none of the three values leaves the
             // page, the counter and the buttons unchanged.
             switch (Flag)
             {
                 #region ADMIN
                 case 0://ADMIN
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -259,7 +259,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -284,7 +284,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -315,7 +315,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 case 1://ESTAFETA    
                     // Courier branch. It follows the same steps as the admin branch, filtered by
                     // User.Name.
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -340,7 +340,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -365,7 +365,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrder = null;
                         await Task.Run(() =>
@@ -405,7 +405,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             {
                 #region ADMIN
                 case 0://ADMIN
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         // This guard keeps the offset from going negative. At Pag = 1 the formula
                         // would give -9.
@@ -436,7 +436,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         if (Pag != 1)
                         {
@@ -461,7 +461,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         if (Pag != 1)
                         {
@@ -492,7 +492,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 case 1://ESTAFETA
                     // Courier branch. Offsets and guards match the admin branch, filtered by
                     // User.Name.
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         if (Pag != 1)
                         {
@@ -517,7 +517,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         if (Pag != 1)
                         {
@@ -542,7 +542,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         else
                             Anterior.IsEnabled = true;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         if (Pag != 1)
                         {
@@ -587,7 +587,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 case 0://ADMIN
                     // The order comes from the sort icon, just as in paging. A Kind that matches
                     // none of the three values leaves the list as it is.
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -596,7 +596,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -605,7 +605,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -618,7 +618,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 #endregion
                 #region ESTAFETA
                 case 1://ESTAFETA
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -628,7 +628,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -637,7 +637,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.Items.Clear();
                         ListViewProducts.ItemsSource = ListUserOrders;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -661,7 +661,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             {
                 #region ADMIN
                 case 0://ADMIN
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -673,7 +673,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         // same order as the query above, so the icon matches the list now shown.
                         IcoOrd.Kind = PackIconKind.SortAscending;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -684,7 +684,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         // Same rule as above: this descending query pairs with SortDescending.
                         IcoOrd.Kind = PackIconKind.SortDescending;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -701,7 +701,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 case 1://ESTAFETA
                     // Courier branch. It uses the same icon transitions as the admin branch,
                     // filtered by User.Name.
-                    if ((int)IcoOrd.Kind == 535)
+                    if (IcoOrd.Kind == PackIconKind.Sort)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -711,7 +711,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.ItemsSource = ListUserOrders;
                         IcoOrd.Kind = PackIconKind.SortAscending;
                     }
-                    else if ((int)IcoOrd.Kind == 524)
+                    else if (IcoOrd.Kind == PackIconKind.SortAscending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
@@ -721,7 +721,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                         ListViewProducts.ItemsSource = ListUserOrders;
                         IcoOrd.Kind = PackIconKind.SortDescending;
                     }
-                    else if ((int)IcoOrd.Kind == 433)
+                    else if (IcoOrd.Kind == PackIconKind.SortDescending)
                     {
                         List<UserOrder> ListUserOrders = new List<UserOrder>();
                         string Descr = TextBoxPesquisa.Text;
