@@ -149,8 +149,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 ListProfileCliente = SQLProfile.GetAllGrafico("Cliente", "Cliente");
                 ListReportPT =  SQLReport.GetAllList("Por Tratar", "Por Tratar");
                 ListReportT = SQLReport.GetAllList("Tratada", "Tratada");
-                ListEncomendasStateEA = SQLUserOrder.GetAllByState(Convert.ToString(4));
-                ListEncomendasStateE = SQLUserOrder.GetAllByState(Convert.ToString(5));
+                ListEncomendasStateEA = SQLUserOrder.GetAllByState("4");
+                ListEncomendasStateE = SQLUserOrder.GetAllByState("5");
                 ListUsers = SQLUser.GetAllGrafico();
             });
 
@@ -612,8 +612,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 ListProfileCliente = SQLProfile.GetAllGrafico("Cliente", "Cliente");
                 ListReportPT = SQLReport.GetAllList("Por Tratar", "Por Tratar");
                 ListReportT = SQLReport.GetAllList("Tratada", "Tratada");
-                ListEncomendasStateEA = SQLUserOrder.GetAllByState(Convert.ToString(4));
-                ListEncomendasStateE = SQLUserOrder.GetAllByState(Convert.ToString(5));
+                ListEncomendasStateEA = SQLUserOrder.GetAllByState("4");
+                ListEncomendasStateE = SQLUserOrder.GetAllByState("5");
                 ListUsers = SQLUser.GetAllGrafico();
             });
 

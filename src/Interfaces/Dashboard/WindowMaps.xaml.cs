@@ -72,14 +72,13 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 {
                     try
                     {
-                        var defaultat = await client.GetAsync(user.Id+"/Location");
-                        var jsonLat = defaultat.Body.ToString();
-                        var user1 = JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonLat);
+                        var response = await client.GetAsync(user.Id+"/Location");
+                        var location = JsonConvert.DeserializeObject<Dictionary<string, string>>(response.Body);
                         ImageBrush imageBrushUser = new ImageBrush();
                         imageBrushUser.ImageSource = new BitmapImage(new Uri(user.ProfielPicture));
-                        if (user1 != null)
+                        if (location != null)
                         {
-                            var marker = new GMapMarker(new GMap.NET.PointLatLng(double.Parse(user1["latitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture), double.Parse(user1["longitude"].ToString(), System.Globalization.CultureInfo.InvariantCulture)));
+                            var marker = new GMapMarker(new GMap.NET.PointLatLng(double.Parse(location["latitude"], System.Globalization.CultureInfo.InvariantCulture), double.Parse(location["longitude"], System.Globalization.CultureInfo.InvariantCulture)));
                             var orangeMarker = new Ellipse
                             {
                                 Width = 50,
