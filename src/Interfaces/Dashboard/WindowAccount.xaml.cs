@@ -135,7 +135,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
 
                     {
-                        string zipcode = textBoxZipCode.Text.ToString().Substring(0, 4) + textBoxZipCode.Text.ToString().Substring(5, 3);
+                        string zipcode = textBoxZipCode.Text.Substring(0, 4) + textBoxZipCode.Text.Substring(5, 3);
                         // Read before the user is changed, so that a refused number changes nothing.
                         int zip = int.Parse(zipcode);
                         long nif = long.Parse(textBoxNif.Text.Trim());

@@ -143,7 +143,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             // The Descending icon is queried as ascending and is then reset to the Ascending icon.
             // Only Ascending and Variant match the order the sort button produces.
-            if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending) == true)
+            if (IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending)
             {
                 // Disabled during the fetch so a second click cannot request the same offset and
                 // advance Pag twice.
@@ -180,7 +180,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     Previous.IsEnabled = true;
                 }
             }
-            else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending) == true)
+            else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending)
             {
                 Next.IsEnabled = false;
                 List<ClassesEntidade.Profile> ListProfiles = null;
@@ -211,7 +211,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     Previous.IsEnabled = true;
                 }
             }
-            else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant) == true)
+            else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant)
             {
                 Next.IsEnabled = false;
                 List<ClassesEntidade.Profile> ListProfiles = null;
@@ -262,7 +262,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                 // Disabled during the fetch, as Next is, so a second click cannot step back twice;
                 // each branch sets it again from the new Pag.
                 Previous.IsEnabled = false;
-                if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending) == true)
+                if (IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending)
                 {
                     var variavel = TextBoxPesquisa.Text;
                     List<ClassesEntidade.Profile> ListProfiles = null;
@@ -291,7 +291,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
                     IcoOrd.Kind = PackIconKind.SortAlphabeticalAscending;
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending) == true)
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending)
                 {
                     var variavel = TextBoxPesquisa.Text;
                     List<ClassesEntidade.Profile> ListProfiles = null;
@@ -319,7 +319,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     }
 
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant) == true)
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant)
                 {
                     var variavel = TextBoxPesquisa.Text;
                     List<ClassesEntidade.Profile> ListProfiles = null;
@@ -357,7 +357,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             try
             {
-                if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending) == true)//Asc
+                if (IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending)//Asc
                 {
                     // Disabled during the query so typing cannot start overlapping searches whose
                     // results could arrive out of order.
@@ -378,7 +378,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     // can keep typing.
                     TextBoxPesquisa.Focus();
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending) == true)//asc
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending)//asc
                 {
                     TextBoxPesquisa.IsEnabled = false;
                     List<ClassesEntidade.Profile> listview = new List<ClassesEntidade.Profile>();
@@ -393,7 +393,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     TextBoxPesquisa.IsEnabled = true;
                     TextBoxPesquisa.Focus();
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant) == true)//Desc
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant)//Desc
                 {
                     TextBoxPesquisa.IsEnabled = false;
                     List<ClassesEntidade.Profile> listview = new List<ClassesEntidade.Profile>();
@@ -427,7 +427,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
         {
             try
             {
-                if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending) == true)
+                if (IcoOrd.Kind == PackIconKind.SortAlphabeticalDescending)
                 {
                     // Both the button and the search box are locked during the query, so neither
                     // can start another fetch before the icon state is updated.
@@ -447,7 +447,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     ButtonOrd.IsEnabled = true;
                     TextBoxPesquisa.Focus();
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending) == true)
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalAscending)
                 {
                     ButtonOrd.IsEnabled = false;
                     TextBoxPesquisa.IsEnabled = false;
@@ -467,7 +467,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
                     ButtonOrd.IsEnabled = true;
                     TextBoxPesquisa.Focus();
                 }
-                else if ((IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant) == true)
+                else if (IcoOrd.Kind == PackIconKind.SortAlphabeticalVariant)
                 {
                     ButtonOrd.IsEnabled = false;
                     TextBoxPesquisa.IsEnabled = false;

@@ -196,7 +196,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
 
                     try
                     {
-                        zipcode = textBoxZipCode.Text.ToString().Substring(0, 4) + textBoxZipCode.Text.ToString().Substring(5, 3);
+                        zipcode = textBoxZipCode.Text.Substring(0, 4) + textBoxZipCode.Text.Substring(5, 3);
                     } catch(Exception)
                     {
                         MessageBox.Show("Preencha o Codigo Postal Corretamente!");
