@@ -83,18 +83,18 @@ namespace PAP_GoFast_Desktop.Interfaces {
             });
             // Runs whether the test passed or failed. DBMS_ACTIVE then stays 0 until Close sets it
             // from the combo box.
-            SQL_Connection.DBMS_ACTIVE = 0; // Force dbms criteria
+            SQL_Connection.DBMS_ACTIVE = SQL_Connection.DBMS_NULL; // Force dbms criteria
             // A null result is treated as a failed connection.
             if (connectionIsSuccess != null) {
                 ButtonsStatus(true);
                 // Only the most recent passing server is green. Every other button turns red, even
                 // one that passed earlier or was never tested. A failed test changes no colours.
-                ButtonBDtestMySqlLocalCasa.Background = (Brush)Brushes.Green;
+                ButtonBDtestMySqlLocalCasa.Background = Brushes.Green;
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_sucess2"));
-                ButtonBDtestMySqlLocalEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscolaE.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlIberweb.Background = (Brush)Brushes.Red;
+                ButtonBDtestMySqlLocalEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscolaE.Background = Brushes.Red;
+                ButtonBDtestMySqlIberweb.Background = Brushes.Red;
             } else {
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_pushButton"));
                 // Copies SQL_Connection.ClipboardText for the user. Clipboard.SetText throws on
@@ -115,15 +115,15 @@ namespace PAP_GoFast_Desktop.Interfaces {
             await Task.Run(() => {
                 connectionIsSuccess = SQL_Connection.OpenConnection();
             });
-            SQL_Connection.DBMS_ACTIVE = 0; // Force dbms criteria
+            SQL_Connection.DBMS_ACTIVE = SQL_Connection.DBMS_NULL; // Force dbms criteria
             if (connectionIsSuccess != null) {
                 ButtonsStatus(true);
-                ButtonBDtestMySqlLocalEscola.Background = (Brush)Brushes.Green;
+                ButtonBDtestMySqlLocalEscola.Background = Brushes.Green;
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_sucess2"));
-                ButtonBDtestMySqlLocalCasa.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscolaE.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlIberweb.Background = (Brush)Brushes.Red;
+                ButtonBDtestMySqlLocalCasa.Background = Brushes.Red;
+                ButtonBDtestMySqlEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscolaE.Background = Brushes.Red;
+                ButtonBDtestMySqlIberweb.Background = Brushes.Red;
             } else {
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_pushButton"));
                 Clipboard.SetText(SQL_Connection.ClipboardText);
@@ -142,15 +142,15 @@ namespace PAP_GoFast_Desktop.Interfaces {
             await Task.Run(() => {
                 connectionIsSuccess = SQL_Connection.OpenConnection();
             });
-            SQL_Connection.DBMS_ACTIVE = 0; // Force dbms criteria
+            SQL_Connection.DBMS_ACTIVE = SQL_Connection.DBMS_NULL; // Force dbms criteria
             if (connectionIsSuccess != null) {
                 ButtonsStatus(true);
-                ButtonBDtestMySqlEscola.Background = (Brush)Brushes.Green;
+                ButtonBDtestMySqlEscola.Background = Brushes.Green;
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_sucess2"));
-                ButtonBDtestMySqlLocalCasa.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlLocalEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscolaE.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlIberweb.Background = (Brush)Brushes.Red;
+                ButtonBDtestMySqlLocalCasa.Background = Brushes.Red;
+                ButtonBDtestMySqlLocalEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscolaE.Background = Brushes.Red;
+                ButtonBDtestMySqlIberweb.Background = Brushes.Red;
             } else {
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_pushButton"));
                 Clipboard.SetText(SQL_Connection.ClipboardText);
@@ -169,15 +169,15 @@ namespace PAP_GoFast_Desktop.Interfaces {
             await Task.Run(() => {
                 connectionIsSuccess = SQL_Connection.OpenConnection();
             });
-            SQL_Connection.DBMS_ACTIVE = 0; // Force dbms criteria
+            SQL_Connection.DBMS_ACTIVE = SQL_Connection.DBMS_NULL; // Force dbms criteria
             if (connectionIsSuccess != null) {
                 ButtonsStatus(true);
-                ButtonBDtestMySqlEscolaE.Background = (Brush)Brushes.Green;
+                ButtonBDtestMySqlEscolaE.Background = Brushes.Green;
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_sucess2"));
-                ButtonBDtestMySqlLocalCasa.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlLocalEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlIberweb.Background = (Brush)Brushes.Red;
+                ButtonBDtestMySqlLocalCasa.Background = Brushes.Red;
+                ButtonBDtestMySqlLocalEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlIberweb.Background = Brushes.Red;
             } else {
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_pushButton"));
                 Clipboard.SetText(SQL_Connection.ClipboardText);
@@ -196,15 +196,15 @@ namespace PAP_GoFast_Desktop.Interfaces {
             await Task.Run(() => {
                 connectionIsSuccess = SQL_Connection.OpenConnection();
             });
-            SQL_Connection.DBMS_ACTIVE = 0; // Force dbms criteria
+            SQL_Connection.DBMS_ACTIVE = SQL_Connection.DBMS_NULL; // Force dbms criteria
             if (connectionIsSuccess != null) {
                 ButtonsStatus(true);
-                ButtonBDtestMySqlIberweb.Background = (Brush)Brushes.Green;
+                ButtonBDtestMySqlIberweb.Background = Brushes.Green;
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_sucess2"));
-                ButtonBDtestMySqlLocalCasa.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlLocalEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscola.Background = (Brush)Brushes.Red;
-                ButtonBDtestMySqlEscolaE.Background = (Brush)Brushes.Red;
+                ButtonBDtestMySqlLocalCasa.Background = Brushes.Red;
+                ButtonBDtestMySqlLocalEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscola.Background = Brushes.Red;
+                ButtonBDtestMySqlEscolaE.Background = Brushes.Red;
             } else {
                 WpfAnimatedGif.ImageBehavior.SetAnimatedSource(Image, (ImageSource)TryFindResource("conn_pushButton"));
                 Clipboard.SetText(SQL_Connection.ClipboardText);
