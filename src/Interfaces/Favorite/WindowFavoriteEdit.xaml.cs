@@ -36,7 +36,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         {
             switch (SqlDml)
             {
-                case 1: // INSERT
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Favorito";
                     LabelNome.Content = "Inserir Favorito";
@@ -44,7 +44,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                     datepickerData.SelectedDate = DateTime.Now;
                     break;
 
-                case 2: // UPDATE
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     Title = "Editar Favorito";
                     LabelNome.Content = "Editar Favorito";
@@ -70,7 +70,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                     }
                     break;
 
-                case 3: // DELETE
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Favorito";
                     LabelNome.Content = "Eliminar Favorito";
@@ -114,7 +114,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         {
             switch (SqlDml)
             {
-                case 1: // INSERT
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados2())
                     {
                         favorite = new PAP_GoFast_Desktop.ClassesEntidade.Favorite((DateTime)datepickerData.SelectedDate, Settings.UserTempUserFC, Settings.UserTempUserFE);
@@ -127,7 +127,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                     else
                         return;
                     break;
-                case 2: // UPDATE
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados())
                     {
                         // A new user is swapped in only when the button's text differs from the
@@ -150,7 +150,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                     else
                         return;
                     break;
-                case 3: // DELETE
+                case SQL_Connection.SQL_DELETE:
                     // Deletion runs without validation; the pickers were locked on load.
                     PAP_GoFast_Desktop.SQL.SQLFavorite.Del(favorite);
                     break;
@@ -162,7 +162,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         {
             // After the dialog closes, a non-null Settings.UserTempUserFC is taken as the chosen
             // client. If it is still null, the button text stays as it was.
-            Window win = new WindowUserList(9);
+            Window win = new WindowUserList(SQL_Connection.SQL_ListaFC);
             win.ShowDialog();
             if (Settings.UserTempUserFC != null)
             {
@@ -172,7 +172,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
 
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
-            Window win = new WindowUserList(10);
+            Window win = new WindowUserList(SQL_Connection.SQL_ListaFE);
             win.ShowDialog();
             if (Settings.UserTempUserFE != null)
             {

@@ -35,7 +35,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                 {
                     // ShowDialog blocks until the edit window closes, so the refresh below sees
                     // its changes. Edit passes 2 and delete passes 3.
-                    Window secondWindow = new WindowFavoriteEdit(2, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, login);
                     secondWindow.ShowDialog();
                 }
 
@@ -76,7 +76,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                 PAP_GoFast_Desktop.ClassesEntidade.Favorite login = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
                 if (login != null)
                 {
-                    Window secondWindow = new WindowFavoriteEdit(2, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, login);
                     secondWindow.ShowDialog();
                 }
 
@@ -95,7 +95,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
                 PAP_GoFast_Desktop.ClassesEntidade.Favorite login = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
                 if (login != null)
                 {
-                    Window secondWindow = new WindowFavoriteEdit(3, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_DELETE, login);
                     secondWindow.ShowDialog();
                 }
 

@@ -67,7 +67,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
             switch (this.SqlDml)
             {
-                case 1: //Insert
+                case SQL_Connection.SQL_INSERT:
                     this.buttonAction.Content = "Inserir";
                     this.Title = "Inserir Encomenda";
                     LabelNome.Content = "Inserir Encomenda";
@@ -92,7 +92,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                     this.textBoxReferencia.IsEnabled = false;
 
                     break;
-                case 2: //Update
+                case SQL_Connection.SQL_UPDATE:
                     this.buttonAction.Content = "Alterar";
                     this.Title = "Editar Encomenda";
                     LabelNome.Content = "Editar Encomenda";
@@ -107,7 +107,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                     this.textBoxReferencia.Text = Order.Reference;
                     this.textBoxReferencia.IsEnabled = false;
                     break;
-                case 3: //Delete
+                case SQL_Connection.SQL_DELETE:
                     this.buttonAction.Content = "Eliminar";
                     this.Title = "Eliminar Encomenda";
                     LabelNome.Content = "Eliminar Encomenda";
@@ -153,7 +153,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         {
             switch (this.SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
 
                     if (ValidaDados())
                     {
@@ -177,7 +177,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                         return;
 
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     // Client and courier are not checked here because an existing order already
                     // carries both.
                     if (ValidaDados2())
@@ -208,7 +208,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
                     break;
 
-                case 3: //Delete
+                case SQL_Connection.SQL_DELETE:
                     // Delete needs no validation; the locked form has already shown the record.
                     SQLUserOrder.Del(Order);
                     break;
@@ -223,7 +223,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         /// </summary>
         private void comboBoxCliente_Click(object sender, RoutedEventArgs e)
         {
-            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(15);
+            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOC);
             via.ShowDialog();
             // With no pick stored, the button keeps its current text.
             if (Settings.UserTempOC != null)
@@ -234,7 +234,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
-            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(16);
+            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOE);
             via.ShowDialog();
             if (Settings.UserTempOE != null)
             {

@@ -58,7 +58,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos editar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(2, Order);
+                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
 
                     winConLoteEdit.ShowDialog();
                 }
@@ -107,7 +107,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos editar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(2, Order);
+                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
 
                     winConLoteEdit.ShowDialog();
                 }
@@ -136,7 +136,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos eliminar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(3, Order);
+                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_DELETE, Order);
 
                     winConLoteEdit.ShowDialog();
                 }

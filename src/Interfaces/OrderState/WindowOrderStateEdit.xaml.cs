@@ -41,7 +41,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
         {
             switch (SqlDml)
             {
-                case 1: // inserir
+                case SQL_Connection.SQL_INSERT:
                     {
                         this.buttonAction.Content = "Inserir";
                         this.Title = "Inserir Estado da Encomenda";
@@ -49,7 +49,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                         this.textboxDescri.Focus();
                         break;
                     }
-                case 2: // atualizar
+                case SQL_Connection.SQL_UPDATE:
                     {
                         this.buttonAction.Content = "Alterar";
                         this.Title = "Editar Estado da Encomenda";
@@ -57,7 +57,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                         this.textboxDescri.Text = this.OrderState.Descri;
                         break;
                     }
-                case 3: // remover
+                case SQL_Connection.SQL_DELETE:
                     {
                         this.buttonAction.Content = "Eliminar";
                         this.Title = "Eliminar Estado da Encomenda";
@@ -91,7 +91,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
         {
             switch (SqlDml)
             {
-                case 1: // Inserir
+                case SQL_Connection.SQL_INSERT:
                     {
                         if (ValidaDados())
                         {
@@ -104,7 +104,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                             return;
                         break;
                     }
-                case 2: // Alterar
+                case SQL_Connection.SQL_UPDATE:
                     {
                         if (ValidaDados())
                         {
@@ -116,7 +116,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                             return;
                         break;
                     }
-                case 3: // Eliminar
+                case SQL_Connection.SQL_DELETE:
                     {
                         // The state is deleted only when the integrity check returns false.
                         // Otherwise the dialog closes without deleting and without a message.

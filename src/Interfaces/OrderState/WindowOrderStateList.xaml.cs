@@ -44,7 +44,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                 PAP_GoFast_Desktop.ClassesEntidade.OrderState orderState = (PAP_GoFast_Desktop.ClassesEntidade.OrderState)listViewOrderState.SelectedItems[0];
                 if (orderState != null)
                 {
-                    Window w = new WindowOrderStateEdit(2, orderState);
+                    Window w = new WindowOrderStateEdit(SQL_Connection.SQL_UPDATE, orderState);
                     w.ShowDialog();
                 }
 
@@ -129,7 +129,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                 PAP_GoFast_Desktop.ClassesEntidade.OrderState orderState = (PAP_GoFast_Desktop.ClassesEntidade.OrderState)listViewOrderState.SelectedItems[0];
                 if (orderState != null)
                 {
-                    Window w = new WindowOrderStateEdit(2, orderState);
+                    Window w = new WindowOrderStateEdit(SQL_Connection.SQL_UPDATE, orderState);
                     w.ShowDialog();
                 }
 
@@ -149,7 +149,7 @@ namespace PAP_GoFast_Desktop.Interfaces.OrderState
                 PAP_GoFast_Desktop.ClassesEntidade.OrderState orderState = (PAP_GoFast_Desktop.ClassesEntidade.OrderState)listViewOrderState.SelectedItems[0];
                 if (orderState != null)
                 {
-                    Window w = new WindowOrderStateEdit(3, orderState);
+                    Window w = new WindowOrderStateEdit(SQL_Connection.SQL_DELETE, orderState);
                     w.ShowDialog();
                 }
 

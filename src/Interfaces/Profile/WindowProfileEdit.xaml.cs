@@ -4,6 +4,7 @@ using PAP_GoFast_Desktop.Interfaces.UserType;
 using System;
 using System.Windows;
 using System.Windows.Media;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.Profile
 {
@@ -38,7 +39,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Perfil";
                     LabelNome.Content = "Inserir Perfil";
@@ -46,7 +47,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
                     // it.
                     datepickerData.SelectedDate = DateTime.Now;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     Title = "Editar Perfil";
                     LabelNome.Content = "Editar Perfil";
@@ -72,7 +73,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
                         buttonAction.IsEnabled = false;
                     }
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Perfil";
                     LabelNome.Content = "Eliminar Perfil";
@@ -117,7 +118,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         // The casts and Temp values are set here because ValidaDados returned
@@ -133,7 +134,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
                     else
                         return;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados2())
                     {
                         // This comparison is by reference. The label keeps the exact string object
@@ -160,7 +161,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
                     else
                         return;
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     // Delete runs with no validation and no confirmation beyond opening this
                     // window.
                     SQL.SQLProfile.Del(profile);
@@ -175,7 +176,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
         {
             // The list window returns its choice through Settings.UserTemp. If that is still null,
             // the label keeps its text.
-            Window w = new WindowUserList(4);
+            Window w = new WindowUserList(SQL_Connection.SQL_Lista);
             w.ShowDialog();
 
             if (Settings.UserTemp != null)
@@ -186,7 +187,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Profile
 
         private void SelectUserType_Click(object sender, RoutedEventArgs e)
         {
-            Window w = new WindowUserTypeList(4);
+            Window w = new WindowUserTypeList(SQL_Connection.SQL_Lista);
             w.ShowDialog();
 
             if (Settings.UserTypeTemp != null)

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.Rating
 {
@@ -41,7 +42,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
      
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     this.Title = "Inserir Avaliação";
 
@@ -49,7 +50,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
 
                     textboxDescri.Focus();
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     this.Title = "Editar Avaliação";
 
@@ -64,7 +65,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                     colorPicker.SelectedColor = color;
 
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     this.Title = "Eliminar Avaliação";
 
@@ -102,7 +103,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         // Id -1 marks a record not yet stored. SelectedColor is non-null here
@@ -112,7 +113,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                     }
                     else { return; }
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados())
                     {
                         // Updates the instance passed in, so the caller's object carries the new
@@ -123,7 +124,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                         SQL.SQLRating.Set(Rating); }
                     else { return; }
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     if (SQL.SQLRating.CheckRelationalIntegrityViolation(Rating) == false)
                     {
                         SQL.SQLRating.Del(Rating);

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.Rating
 {
@@ -40,15 +41,15 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
 
             switch (this.SQLDML)
             {
-                case 1:
-                case 2:
-                case 3:
+                case SQL_Connection.SQL_INSERT:
+                case SQL_Connection.SQL_UPDATE:
+                case SQL_Connection.SQL_DELETE:
                     break;
-                case 4:
-                case 5:
-                case 6:
-                case 7:
-                case 8:
+                case SQL_Connection.SQL_Lista:
+                case SQL_Connection.SQL_ListaRC:
+                case SQL_Connection.SQL_ListaRE:
+                case SQL_Connection.SQL_ListaURC:
+                case SQL_Connection.SQL_ListaURE:
                     this.ButtonEdit.Visibility = Visibility.Hidden;
                     this.ButtonDelete.Visibility = Visibility.Hidden;
                     break;
@@ -65,13 +66,13 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
         {
             switch (this.SQLDML)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     break;
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     if (this.listViewRating.SelectedItems.Count > 0)
                     {
                         ClassesEntidade.Rating rating = this.listViewRating.SelectedItems[0] as ClassesEntidade.Rating;
@@ -95,7 +96,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                         ClassesEntidade.Rating rating = this.listViewRating.SelectedItems[0] as ClassesEntidade.Rating;
                         if (rating != null)
                         {
-                            Window window2 = new Rating.WindowRatingEdit(2, rating);
+                            Window window2 = new Rating.WindowRatingEdit(SQL_Connection.SQL_UPDATE, rating);
                             window2.ShowDialog();
                         }
 
@@ -175,7 +176,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                 ClassesEntidade.Rating rating = this.listViewRating.SelectedItems[0] as ClassesEntidade.Rating;
                 if (rating != null)
                 {
-                    Window window2 = new Rating.WindowRatingEdit(2, rating);
+                    Window window2 = new Rating.WindowRatingEdit(SQL_Connection.SQL_UPDATE, rating);
                     window2.ShowDialog();
                 }
 
@@ -194,7 +195,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Rating
                 ClassesEntidade.Rating rating = this.listViewRating.SelectedItems[0] as ClassesEntidade.Rating;
                 if (rating != null)
                 {
-                    Window window2 = new Rating.WindowRatingEdit(3, rating);
+                    Window window2 = new Rating.WindowRatingEdit(SQL_Connection.SQL_DELETE, rating);
                     window2.ShowDialog();
                 }
 

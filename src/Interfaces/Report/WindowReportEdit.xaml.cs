@@ -55,7 +55,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
             switch (SqlDml)
             {
                 // mostrar dialog para inserir denuncia
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     this.Title = "Inserir Denuncia";
                     LabelNome.Content = "Inserir Denuncia";
@@ -67,7 +67,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                     break;
 
                 // mostrar dialog para editar denuncia
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     this.Title = "Editar Denuncia";
                     LabelNome.Content = "Editar Denuncia";
@@ -81,7 +81,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                     break;
 
                 // mostrar dialog para eliminar denuncia
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     this.Title = "Eliminar Denuncia";
                     LabelNome.Content = "Eliminar Denuncia";
@@ -130,7 +130,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
             switch (SqlDml)
             {
                 // inserir
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         // -1 is passed as the id of the new record. Client, courier and state come
@@ -149,7 +149,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                     break;
 
                 // editar
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     // Edit checks only the date and the reason, because untouched pickers fall
                     // back to the record's existing references.
                     if (ValidaDados2())
@@ -198,7 +198,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
            
 
                 // eliminar
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     // Delete runs without validation.
                     SQLReport.Del(Report);
                     break;
@@ -212,7 +212,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
         {
             // The choice is read from Settings.UserTempReportC after the modal list closes. If it
             // is still null, the button keeps its text.
-            Window w = new WindowUserList(5);
+            Window w = new WindowUserList(SQL_Connection.SQL_ListaRC);
             w.ShowDialog();
             if (Settings.UserTempReportC != null)
             {
@@ -222,7 +222,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
 
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
-            Window w = new WindowUserList(6);
+            Window w = new WindowUserList(SQL_Connection.SQL_ListaRE);
             w.ShowDialog();
             if (Settings.UserTempReportE != null)
             {
@@ -232,7 +232,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
 
         private void comboBoxReportType_Click(object sender, RoutedEventArgs e)
         {
-            Window w = new WindowReportStateList(4);
+            Window w = new WindowReportStateList(SQL_Connection.SQL_Lista);
             w.ShowDialog();
             if (Settings.ReportStateTypeTemp != null)
             {

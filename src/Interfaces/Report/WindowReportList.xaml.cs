@@ -44,7 +44,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                 ClassesEntidade.Report select = (ClassesEntidade.Report)listViewReport.SelectedItems[0];
                 if (select != null)
                 {
-                    Window newWindow = new WindowReportEdit(2, select);
+                    Window newWindow = new WindowReportEdit(SQL_Connection.SQL_UPDATE, select);
                     // ShowDialog blocks until the edit window closes, so the refresh below sees
                     // its changes.
                     newWindow.ShowDialog();
@@ -88,7 +88,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                 ClassesEntidade.Report select = (ClassesEntidade.Report)listViewReport.SelectedItems[0];
                 if (select != null)
                 {
-                    Window newWindow = new WindowReportEdit(2, select);
+                    Window newWindow = new WindowReportEdit(SQL_Connection.SQL_UPDATE, select);
                     newWindow.ShowDialog();
                 }
                 RefreshListView();
@@ -106,7 +106,7 @@ namespace PAP_GoFast_Desktop.Interfaces.Report
                 ClassesEntidade.Report select = (ClassesEntidade.Report)listViewReport.SelectedItems[0];
                 if (select != null)
                 {
-                    Window newWindow = new WindowReportEdit(3, select);
+                    Window newWindow = new WindowReportEdit(SQL_Connection.SQL_DELETE, select);
                     newWindow.ShowDialog();
                 }
                 RefreshListView();

@@ -34,19 +34,19 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Estado da Denuncia";
                     LabelNome.Content = "Inserir Estado da Denuncia";
                     textboxDescri.Focus();
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     Title = "Editar Estado da Denuncia";
                     LabelNome.Content = "Editar Estado da Denuncia";
                     textboxDescri.Text = ReportState.Descri;
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Estado da Denuncia";
                     LabelNome.Content = "Eliminar Estado da Denuncia";
@@ -72,7 +72,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     // A failed check returns before Close, which keeps the window open for
                     // correction.
                     if (ValidaDados())
@@ -83,7 +83,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                     }
                     else return;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados())
                     {
                         ReportState.Descri = textboxDescri.Text;
@@ -92,7 +92,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                     }
                     else return;
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     // The status is deleted only when no integrity violation is reported.
                     // Otherwise the window still closes with nothing removed.
                     if (!SQLReportState.CheckRelationalIntegrityViolation(ReportState))

@@ -42,7 +42,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
             {
                 // Picker mode hides editing. Hidden keeps the buttons' layout space, unlike
                 // Collapsed.
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     ButtonEdit.Visibility = Visibility.Hidden;
                     ButtonDelete.Visibility = Visibility.Hidden;
                     break;
@@ -61,7 +61,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                         ClassesEntidade.ReportState select = (ClassesEntidade.ReportState)listViewReportState.SelectedItems[0];
                         if (select != null)
                         {
-                            Window newWindow = new WindowReportStateEdit(2, select);
+                            Window newWindow = new WindowReportStateEdit(SQL_Connection.SQL_UPDATE, select);
                             // ShowDialog blocks until the edit window closes, so the refresh below
                             // sees its changes.
                             newWindow.ShowDialog();
@@ -73,7 +73,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                         MessageBox.Show("Por favor escolha um registo para mostrar", "Informação", MessageBoxButton.OK, MessageBoxImage.Information);
                     }
                     break;
-                case 4:
+                case SQL_Connection.SQL_Lista:
 
                     if (listViewReportState.SelectedItems.Count > 0)
                     {
@@ -127,7 +127,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                 ClassesEntidade.ReportState select = (ClassesEntidade.ReportState)listViewReportState.SelectedItems[0];
                 if (select != null)
                 {
-                    Window newWindow = new WindowReportStateEdit(2, select);
+                    Window newWindow = new WindowReportStateEdit(SQL_Connection.SQL_UPDATE, select);
                     newWindow.ShowDialog();
                 }
                 RefreshListView();
@@ -145,7 +145,7 @@ namespace PAP_GoFast_Desktop.Interfaces.ReportState
                 ClassesEntidade.ReportState select = (ClassesEntidade.ReportState)listViewReportState.SelectedItems[0];
                 if (select != null)
                 {
-                    Window newWindow = new WindowReportStateEdit(3, select);
+                    Window newWindow = new WindowReportStateEdit(SQL_Connection.SQL_DELETE, select);
                     newWindow.ShowDialog();
                 }
                 RefreshListView();
