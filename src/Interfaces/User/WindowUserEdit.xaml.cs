@@ -37,14 +37,14 @@ namespace PAP_GoFast_Desktop.Interfaces.User
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Utilizador";
                     LabelNome.Content = "Inserir Utilizador";
                     textboxRating.Focus();
                     datepickerData.DisplayDate = new DateTime(2011, 1, 1);
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     Title = "Editar Utilizador";
                     LabelNome.Content = "Editar Utilizador";
@@ -85,7 +85,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
 
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Utilizador";
                     LabelNome.Content = "Eliminar Utilizador";
@@ -164,7 +164,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         try
@@ -252,7 +252,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     else
                         return;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados())
                     {
                         try
@@ -340,7 +340,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                         return;
 
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     if (!SQLUser.CheckRelationalIntegrityViolation(user))
                     {
                         SQLUser.Del(user);

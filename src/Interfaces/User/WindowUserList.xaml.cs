@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.ComponentModel;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.User
 {
@@ -46,19 +47,19 @@ namespace PAP_GoFast_Desktop.Interfaces.User
             // code keeps both buttons visible.
             switch (SQLDML)
             {
-                case 4:
-                case 5:
-                case 6:
-                case 7:
-                case 8:
-                case 9:
-                case 10:
-                case 11:
-                case 12:
-                case 13:
-                case 14:
-                case 15:
-                case 16:
+                case SQL_Connection.SQL_Lista:
+                case SQL_Connection.SQL_ListaRC:
+                case SQL_Connection.SQL_ListaRE:
+                case SQL_Connection.SQL_ListaURC:
+                case SQL_Connection.SQL_ListaURE:
+                case SQL_Connection.SQL_ListaFC:
+                case SQL_Connection.SQL_ListaFE:
+                case SQL_Connection.SQL_ListaUC:
+                case SQL_Connection.SQL_ListaUNE:
+                case SQL_Connection.SQL_ListaUNC:
+                case SQL_Connection.SQL_ListaEV:
+                case SQL_Connection.SQL_ListaOC:
+                case SQL_Connection.SQL_ListaOE:
                 {
                     ButtonEdit.Visibility = Visibility.Hidden;
                     ButtonDelete.Visibility = Visibility.Hidden;
@@ -75,7 +76,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
         {
             switch (SQLDML)
             {
-                case 4:
+                case SQL_Connection.SQL_Lista:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -97,7 +98,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 11:
+                case SQL_Connection.SQL_ListaUC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -117,7 +118,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 5:
+                case SQL_Connection.SQL_ListaRC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -137,7 +138,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 6:
+                case SQL_Connection.SQL_ListaRE:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -157,7 +158,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 9:
+                case SQL_Connection.SQL_ListaFC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -177,7 +178,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 10:
+                case SQL_Connection.SQL_ListaFE:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -197,7 +198,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 7:
+                case SQL_Connection.SQL_ListaURC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -217,7 +218,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 8:
+                case SQL_Connection.SQL_ListaURE:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -237,7 +238,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 13:
+                case SQL_Connection.SQL_ListaUNC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -257,7 +258,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 12:
+                case SQL_Connection.SQL_ListaUNE:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -277,7 +278,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 14:
+                case SQL_Connection.SQL_ListaEV:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -297,7 +298,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 15:
+                case SQL_Connection.SQL_ListaOC:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -317,7 +318,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                     }
                 }
                 break;
-                case 16:
+                case SQL_Connection.SQL_ListaOE:
                 {
                     if (listViewUser.SelectedItems.Count > 0)
                     {
@@ -347,7 +348,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
 
                         if (user != null)
                         {
-                            Window window = new WindowUserEdit(2, user);
+                            Window window = new WindowUserEdit(SQL_Connection.SQL_UPDATE, user);
                             window.ShowDialog();
                         }
 
@@ -396,7 +397,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                 {
                     // ShowDialog blocks, so the reload below runs only after the editor has closed
                     // and can see its changes.
-                    Window window = new WindowUserEdit(2, user);
+                    Window window = new WindowUserEdit(SQL_Connection.SQL_UPDATE, user);
                     window.ShowDialog();
                 }
 
@@ -417,7 +418,7 @@ namespace PAP_GoFast_Desktop.Interfaces.User
                 if (user != null)
                 {
                     // Same flow as Edit, but the editor is opened in mode 3.
-                    Window window = new WindowUserEdit(3, user);
+                    Window window = new WindowUserEdit(SQL_Connection.SQL_DELETE, user);
                     window.ShowDialog();
                 }
 

@@ -57,14 +57,14 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     this.Title = "Inserir Configuração do Utilizador";
                     LabelNome.Content = "Inserir Configuração do Utilizador";
                     textboxDescri.Focus();
                     break;
 
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     this.Title = "Editar Configuração do Utilizador";
                     LabelNome.Content = "Editar Configuração do Utilizador";
@@ -96,7 +96,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                     }
                     break;
 
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     this.Title = "Eliminar Configuração do Utilizador";
                     LabelNome.Content = "Eliminar Configuração do Utilizador";
@@ -155,7 +155,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
             {
                 // A failed check returns without closing the window, so the user can correct the
                 // marked field.
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     //Verifica se hà algum campo incorredo
                     if (ValidaDados())
                     {
@@ -172,7 +172,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                     else { return; }
                     break;
 
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     //Vefifica se hà algum campo incorredo
                     if (ValidaDados())
                     {
@@ -198,7 +198,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                     else { return; }
                     break;
 
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     //Elimina a configuração do utilizador
                     SQLUserConfig.Del(userConfig);
                     break;
@@ -209,7 +209,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
         private void comboboxUser_Click(object sender, RoutedEventArgs e)
         {
             // Create new window WindowUserList modo 11 para escolher user
-            Window User = new WindowUserList(11);
+            Window User = new WindowUserList(SQL_Connection.SQL_ListaUC);
             // ShowDialog blocks until the list closes. If Settings.UserTempUserConfig is null
             // afterwards, the button keeps its previous text.
             User.ShowDialog();

@@ -39,7 +39,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                 ClassesEntidade.UserConfig u = (ClassesEntidade.UserConfig)listViewUserConfig.SelectedItems[0];
                 if (u != null)
                 {
-                    Window w = new WindowUserConfigEdit(2, u);
+                    Window w = new WindowUserConfigEdit(SQL_Connection.SQL_UPDATE, u);
                     w.ShowDialog();
                 }
                 RefreshListView();
@@ -91,7 +91,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                 ClassesEntidade.UserConfig u = (ClassesEntidade.UserConfig)listViewUserConfig.SelectedItems[0];
                 if (u != null)
                 {
-                    Window w = new WindowUserConfigEdit(2, u);
+                    Window w = new WindowUserConfigEdit(SQL_Connection.SQL_UPDATE, u);
                     w.ShowDialog();
                 }
                 RefreshListView();
@@ -113,7 +113,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
                 if (u != null)
                 {
                     // Mode 3 opens the same edit dialog for deletion.
-                    Window w = new WindowUserConfigEdit(3, u);
+                    Window w = new WindowUserConfigEdit(SQL_Connection.SQL_DELETE, u);
                     w.ShowDialog();
                 }
                 RefreshListView();

@@ -40,7 +40,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";//texto do botão
                     Title = "Inserir Veiculos do Estafeta";//nome da janela ao colocar o rato por cima
                     LabelNome.Content = "Inserir Veiculos do Estafeta";//nome na propia janela
@@ -49,7 +49,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
 
 
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";//texto do botão
                     Title = "Editar Veiculos do Estafeta";//nome da janela ao colocar o rato por cima
                     LabelNome.Content = "Editar Veiculos do Estafeta";//nome na propia janela
@@ -59,7 +59,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                     datepickerData.Text = UserEstafetaVehicle.Data.ToString();
 
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";//texto do botão
                     Title = "Eliminar Veiculos do Estafeta";//nome da janela ao colocar o rato por cima
                     LabelNome.Content = "Eliminar Veiculos do Estafeta";//nome na propia janela
@@ -93,7 +93,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         // -1 marks a record not yet stored. Courier and vehicle come from the
@@ -108,7 +108,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                     else
                         return;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     // Courier and vehicle were filled from the record on load, so only the plate
                     // and the date are rechecked.
                     if (ValidaDados2())
@@ -134,7 +134,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                     else
                         return;
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     SQLUserEstafetaVehicle.Del(UserEstafetaVehicle);
                     break;
             }
@@ -147,7 +147,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         {
             // The vehicle type list in mode 4 leaves its choice in Settings.VehicleTypeTemp. With
             // no choice, the button keeps its text.
-            Window windowVehicleTypeEdit = new Interfaces.VehicleType.WindowVehicleTypeList(4);
+            Window windowVehicleTypeEdit = new Interfaces.VehicleType.WindowVehicleTypeList(SQL_Connection.SQL_Lista);
             windowVehicleTypeEdit.ShowDialog();
             if (Settings.VehicleTypeTemp != null)
             {
@@ -158,7 +158,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
             // The user list in mode 14 leaves its choice in Settings.UserTempEV.
-            Window nameOrEmail = new Interfaces.User.WindowUserList(14);
+            Window nameOrEmail = new Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaEV);
             nameOrEmail.ShowDialog();
             if (Settings.UserTempEV != null)
             {

@@ -48,7 +48,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                 {
 
                     // Create new window WindowUserEstafetaVehicleEdit
-                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(2, userEstafetaVehicle);
+                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(SQL_Connection.SQL_UPDATE, userEstafetaVehicle);
                     // ShowDialog blocks until the edit window closes, so the refresh below reads
                     // the table after any change. It also runs when the window is closed without
                     // saving.
@@ -106,7 +106,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                 {
 
                     // Create new window WindowUserEstafetaVehicleEdit
-                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(2, userEstafetaVehicle);
+                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(SQL_Connection.SQL_UPDATE, userEstafetaVehicle);
                     UserEstafetaVehicleEdit.ShowDialog();
                 }
 
@@ -131,7 +131,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
                 {
 
                     // Create new window WindowUserEstafetaVehicleEdit
-                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(3, userEstafetaVehicle);
+                    Window UserEstafetaVehicleEdit = new WindowUserEstafetaVehicleEdit(SQL_Connection.SQL_DELETE, userEstafetaVehicle);
                     // Mode 3 opens the same window for deletion. The list is reloaded once it
                     // closes.
                     UserEstafetaVehicleEdit.ShowDialog();

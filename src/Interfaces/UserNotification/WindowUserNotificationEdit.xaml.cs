@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.UserNotification
 {
@@ -42,7 +43,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     this.Title = "Inserir Notificação do Utilizador";
                     LabelNome.Content = "Inserir Notificação do Utilizador";
@@ -50,7 +51,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                     // New notifications default to the current date and time.
                     datepickerData.SelectedDate = DateTime.Now;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     this.Title = "Editar Notificação do Utilizador";
                     LabelNome.Content = "Editar Notificação do Utilizador";
@@ -74,7 +75,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                     }
 
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     this.Title = "Eliminar Notificação do Utilizador";
                     LabelNome.Content = "Eliminar Notificação do Utilizador";
@@ -122,7 +123,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     // Failed validation returns early, so the window stays open for correction;
                     // only completed actions reach Close().
                     if (ValidaDados())
@@ -139,7 +140,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                     }
                     else return;
                     break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados2())
                     {
                         // Content starts as the loaded name and is replaced only after a pick, so
@@ -161,7 +162,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                     }
                     else return;
                     break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     SQL.SQLUserNotification.Del(UserNotification);
                     break;
             }
@@ -174,7 +175,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
         /// </summary>
         private void comboBoxEnvia_Click(object sender, RoutedEventArgs e)
         {
-            Window popup = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(13);
+            Window popup = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaUNC);
             popup.ShowDialog();
             if (Settings.UserTempUserNC != null)
             {
@@ -187,7 +188,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
         /// </summary>
         private void comboBoxRecebe_Click(object sender, RoutedEventArgs e)
         {
-            Window popup = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(12);
+            Window popup = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaUNE);
             popup.ShowDialog();
             if (Settings.UserTempUserNE != null)
             {

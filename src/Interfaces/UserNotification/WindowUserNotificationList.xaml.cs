@@ -63,7 +63,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                 ClassesEntidade.UserNotification userNotification = (ClassesEntidade.UserNotification)listViewUserNotification.SelectedItems[0];
                 if (userNotification != null)
                 {
-                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(2, userNotification);
+                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(SQL_Connection.SQL_UPDATE, userNotification);
                     windowUserNotificationEdit.ShowDialog();
                 }
 
@@ -99,7 +99,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                 ClassesEntidade.UserNotification userNotification = (ClassesEntidade.UserNotification)listViewUserNotification.SelectedItems[0];
                 if (userNotification != null)
                 {
-                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(2, userNotification);
+                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(SQL_Connection.SQL_UPDATE, userNotification);
                     windowUserNotificationEdit.ShowDialog();
                 }
 
@@ -117,7 +117,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                 if (userNotification != null)
                 {
                     // Same edit window as for editing, opened with 3 instead of 2.
-                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(3, userNotification);
+                    Window windowUserNotificationEdit = new WindowUserNotificationEdit(SQL_Connection.SQL_DELETE, userNotification);
                     windowUserNotificationEdit.ShowDialog();
                 }
 

@@ -3,6 +3,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.UserRating
 {
@@ -32,7 +33,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Avaliação do Utilizador";
                     LabelNome.Content = "Inserir Avaliação do Utilizador";
@@ -40,7 +41,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                     datepickerData.SelectedDate = DateTime.Now;
                     break;
 
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                     buttonAction.Content = "Alterar";
                     Title = "Editar Avaliação do Utilizador";
                     LabelNome.Content = "Editar Avaliação do Utilizador";
@@ -67,7 +68,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                     }
                     break;
 
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Avaliação do Utilizador";
                     LabelNome.Content = "Eliminar Avaliação do Utilizador";
@@ -116,7 +117,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             // Save Changes
             switch (SqlDml)
             {
-                case 1: // Insert
+                case SQL_Connection.SQL_INSERT:
                     if (ValidaDados())
                     {
                         // Client, courier and rating come from the Settings slots filled by the
@@ -133,7 +134,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                         return;
                     break;
 
-                case 2: // Update
+                case SQL_Connection.SQL_UPDATE:
                     if (ValidaDados2())
                     {
                         // Each field takes the picked value only when its button text no longer
@@ -180,7 +181,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                         return;
                     break;
 
-                case 3: // Delete
+                case SQL_Connection.SQL_DELETE:
                     // Delete skips validation. The pickers are disabled in this mode, so the
                     // loaded pair is what gets deleted.
                     SQL.SQLUserRating.Del(userRating);
@@ -193,7 +194,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
         {
             // Mode 7 opens the list as a modal picker. Afterwards the choice is read from
             // Settings.UserTempUserRC, and the button text stays as it was when nothing is there.
-            Window window = new User.WindowUserList(7);
+            Window window = new User.WindowUserList(SQL_Connection.SQL_ListaURC);
             window.ShowDialog();
 
             if (Settings.UserTempUserRC != null)
@@ -204,7 +205,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
 
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
-            Window window = new User.WindowUserList(8);
+            Window window = new User.WindowUserList(SQL_Connection.SQL_ListaURE);
             window.ShowDialog();
 
             if (Settings.UserTempUserRE != null)
@@ -215,7 +216,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
 
         private void comboBoxRating_Click(object sender, RoutedEventArgs e)
         {
-            Window window = new Rating.WindowRatingList(4);
+            Window window = new Rating.WindowRatingList(SQL_Connection.SQL_Lista);
             window.ShowDialog();
 
             if (Settings.RatingTemp != null)

@@ -51,7 +51,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
 
                 if (selected_user != null)
                 {
-                    Window windowUserRatingEdit = new WindowUserRatingEdit(2, selected_user);
+                    Window windowUserRatingEdit = new WindowUserRatingEdit(SQL_Connection.SQL_UPDATE, selected_user);
                     windowUserRatingEdit.ShowDialog();
                 }
                 RefreshListView();
@@ -91,7 +91,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
 
                 if (selected_user != null)
                 {
-                    Window windowUserRatingEdit = new WindowUserRatingEdit(2, selected_user);
+                    Window windowUserRatingEdit = new WindowUserRatingEdit(SQL_Connection.SQL_UPDATE, selected_user);
                     windowUserRatingEdit.ShowDialog();
                 }
                 RefreshListView();
@@ -111,7 +111,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
                 if (selected_user != null)
                 {
                     // Mode 3 opens the same window for deletion.
-                    Window windowUserRatingEdit = new WindowUserRatingEdit(3, selected_user);
+                    Window windowUserRatingEdit = new WindowUserRatingEdit(SQL_Connection.SQL_DELETE, selected_user);
                     windowUserRatingEdit.ShowDialog();
                 }
                 RefreshListView();

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using Firebase.Storage;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32;
+using PAP_GoFast_Desktop.SQL;
 
 namespace PAP_GoFast_Desktop.Interfaces.UserType
 {
@@ -41,7 +42,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                 {
                     buttonAction.Content = "Inserir";
                     Title = "Inserir Tipo de Utilizador";
@@ -49,7 +50,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                     textboxDescri.Focus();
                 }
                 break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                 {
                     buttonAction.Content = "Alterar";
                     Title = "Editar Tipo de Utilizador";
@@ -57,7 +58,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                     textboxDescri.Text = UserType.Descri;
                 }
                 break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                 {
                     buttonAction.Content = "Eliminar";
                     Title = "Eliminar Tipo de Utilizador";
@@ -90,7 +91,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
         {
             switch (SqlDml)
             {
-                case 1:
+                case SQL_Connection.SQL_INSERT:
                 {
                     // A failed check returns before Close, leaving the window open so the field
                     // can be corrected.
@@ -103,7 +104,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                         return;
                 }
                 break;
-                case 2:
+                case SQL_Connection.SQL_UPDATE:
                 {
                     if (ValidaDados())
                     {
@@ -115,7 +116,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                         return;
                 }
                 break;
-                case 3:
+                case SQL_Connection.SQL_DELETE:
                 {
                     // The type is deleted only when no integrity violation is reported. Otherwise
                     // the window still closes and the type is kept.

@@ -36,7 +36,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
             switch (SQLDML)
             {
                 //Combo Box
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     ButtonEdit.Visibility = Visibility.Hidden;
                     ButtonDelete.Visibility = Visibility.Hidden;
                     break;
@@ -55,7 +55,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                         {
                             // ShowDialog blocks, so the reload below runs after the edit form has
                             // closed.
-                            Window window = new WindowUserTypeEdit(2, UserType);
+                            Window window = new WindowUserTypeEdit(SQL_Connection.SQL_UPDATE, UserType);
                             window.ShowDialog();
                         }
                         RefreshListView();
@@ -66,7 +66,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                     }
                     break;
 
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     if (listViewUserType.SelectedItems.Count > 0)
                     {
                         ClassesEntidade.UserType UserType = (ClassesEntidade.UserType)listViewUserType.SelectedItems[0];
@@ -165,7 +165,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                 ClassesEntidade.UserType UserType = (ClassesEntidade.UserType)listViewUserType.SelectedItems[0];
                 if (UserType != null)
                 {
-                    Window window = new WindowUserTypeEdit(2, UserType);
+                    Window window = new WindowUserTypeEdit(SQL_Connection.SQL_UPDATE, UserType);
                     window.ShowDialog();
                 }
                 RefreshListView();
@@ -183,7 +183,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                 ClassesEntidade.UserType UserType = (ClassesEntidade.UserType)listViewUserType.SelectedItems[0];
                 if (UserType != null)
                 {
-                    Window window = new WindowUserTypeEdit(3, UserType);
+                    Window window = new WindowUserTypeEdit(SQL_Connection.SQL_DELETE, UserType);
                     window.ShowDialog();
                 }
                 RefreshListView();

@@ -48,7 +48,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
             {
                 // In pick mode, edit and delete are hidden so that a double-click can only return
                 // a record. Hidden still keeps their space in the layout.
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     //escolher
                     ButtonEdit.Visibility = Visibility.Hidden;
                     ButtonDelete.Visibility = Visibility.Hidden;
@@ -64,7 +64,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
             //Mudar layout consorante a escolha do utilizador (aceder ou escolher)
             switch (SQLDML)
             {
-                case 4:
+                case SQL_Connection.SQL_Lista:
                     //escolher
                     if (listViewVehicleType.SelectedItems.Count > 0)
                     {
@@ -92,7 +92,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
                         VehicleType classe = (VehicleType)listViewVehicleType.SelectedItems[0];
                         if (classe != null)
                         {
-                            Window window = new WindowVehicleTypeEdit(2, classe);
+                            Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, classe);
                             window.ShowDialog();
                         }
 
@@ -137,7 +137,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
                 VehicleType tab1List = (VehicleType)listViewVehicleType.SelectedItems[0];
                 if (tab1List != null)
                 {
-                    Window window = new WindowVehicleTypeEdit(2, tab1List);
+                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, tab1List);
                     window.ShowDialog();
                 }
                 RefreshListView();
@@ -155,7 +155,7 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
                 VehicleType vehicleTC = (VehicleType)listViewVehicleType.SelectedItems[0];
                 if (vehicleTC != null)
                 {
-                    Window window = new WindowVehicleTypeEdit(3, vehicleTC);
+                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_DELETE, vehicleTC);
                     window.ShowDialog();
                 }
                 RefreshListView();
