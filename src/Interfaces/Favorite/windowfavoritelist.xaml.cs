@@ -30,12 +30,12 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
             if (listViewFavorite.SelectedItems.Count > 0)
             {
                 // Only the first selected record is opened.
-                PAP_GoFast_Desktop.ClassesEntidade.Favorite login = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
-                if (login != null)
+                PAP_GoFast_Desktop.ClassesEntidade.Favorite favorite = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
+                if (favorite != null)
                 {
                     // ShowDialog blocks until the edit window closes, so the refresh below sees
                     // its changes. Edit passes 2 and delete passes 3.
-                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, favorite);
                     secondWindow.ShowDialog();
                 }
 
@@ -73,10 +73,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         {
             if (listViewFavorite.SelectedItems.Count > 0)
             {
-                PAP_GoFast_Desktop.ClassesEntidade.Favorite login = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
-                if (login != null)
+                PAP_GoFast_Desktop.ClassesEntidade.Favorite favorite = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
+                if (favorite != null)
                 {
-                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_UPDATE, favorite);
                     secondWindow.ShowDialog();
                 }
 
@@ -92,10 +92,10 @@ namespace PAP_GoFast_Desktop.Interfaces.Favorite
         {
             if (listViewFavorite.SelectedItems.Count > 0)
             {
-                PAP_GoFast_Desktop.ClassesEntidade.Favorite login = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
-                if (login != null)
+                PAP_GoFast_Desktop.ClassesEntidade.Favorite favorite = (PAP_GoFast_Desktop.ClassesEntidade.Favorite)listViewFavorite.SelectedItems[0];
+                if (favorite != null)
                 {
-                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_DELETE, login);
+                    Window secondWindow = new WindowFavoriteEdit(SQL_Connection.SQL_DELETE, favorite);
                     secondWindow.ShowDialog();
                 }
 

@@ -223,8 +223,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
         /// </summary>
         private void comboBoxCliente_Click(object sender, RoutedEventArgs e)
         {
-            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOC);
-            via.ShowDialog();
+            Window windowUserList = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOC);
+            windowUserList.ShowDialog();
             // With no pick stored, the button keeps its current text.
             if (Settings.UserTempOC != null)
             {
@@ -234,8 +234,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
 
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
-            Window via = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOE);
-            via.ShowDialog();
+            Window windowUserList = new PAP_GoFast_Desktop.Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaOE);
+            windowUserList.ShowDialog();
             if (Settings.UserTempOE != null)
             {
                 this.comboBoxEstafeta.Content = Settings.UserTempOE.Name;

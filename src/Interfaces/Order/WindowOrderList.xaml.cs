@@ -58,9 +58,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos editar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
+                    Window winOrderEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
 
-                    winConLoteEdit.ShowDialog();
+                    winOrderEdit.ShowDialog();
                 }
                 RefreshListView();
             }
@@ -107,9 +107,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos editar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
+                    Window winOrderEdit = new WindowOrderEdit(SQL_Connection.SQL_UPDATE, Order);
 
-                    winConLoteEdit.ShowDialog();
+                    winOrderEdit.ShowDialog();
                 }
                 RefreshListView();
             } // Caso não apareça nenhuma encomenda selecionada emite a mensagem de aviso
@@ -136,9 +136,9 @@ namespace PAP_GoFast_Desktop.Interfaces.Order
                 {
                     // Cria uma nova janela passando a váriavel (Order) que definimos acima de com parametro
                     // para outra janela onde poderemos eliminar o objeto que queremos
-                    Window winConLoteEdit = new WindowOrderEdit(SQL_Connection.SQL_DELETE, Order);
+                    Window winOrderEdit = new WindowOrderEdit(SQL_Connection.SQL_DELETE, Order);
 
-                    winConLoteEdit.ShowDialog();
+                    winOrderEdit.ShowDialog();
                 }
                 RefreshListView();
             }
