@@ -547,8 +547,8 @@ namespace PAP_GoFast_Desktop.Interfaces.User
         {
             string password = textboxPassword.Password;
             Regex UpperCase = new Regex(@"^(?=.*[a-z])(?=.*[A-Z])(?=.*\d)(?=.*[!@#$%^&*()])(?!.*textboxUsername.Text)(?!.*(.)\1{2,}).{8,}$");
-            Match passwordMatch4 = UpperCase.Match(password);
-            if (passwordMatch4.Success)
+            Match passwordMatch = UpperCase.Match(password);
+            if (passwordMatch.Success)
                 return true;
             else
                 return false;

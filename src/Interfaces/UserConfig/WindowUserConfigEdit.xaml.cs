@@ -209,10 +209,10 @@ namespace PAP_GoFast_Desktop.Interfaces.UserConfig
         private void comboboxUser_Click(object sender, RoutedEventArgs e)
         {
             // Create new window WindowUserList modo 11 para escolher user
-            Window User = new WindowUserList(SQL_Connection.SQL_ListaUC);
+            Window windowUserList = new WindowUserList(SQL_Connection.SQL_ListaUC);
             // ShowDialog blocks until the list closes. If Settings.UserTempUserConfig is null
             // afterwards, the button keeps its previous text.
-            User.ShowDialog();
+            windowUserList.ShowDialog();
 
             if (Settings.UserTempUserConfig != null)
             {

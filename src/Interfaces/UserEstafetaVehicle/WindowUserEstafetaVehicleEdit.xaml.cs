@@ -147,8 +147,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         {
             // The vehicle type list in mode 4 leaves its choice in Settings.VehicleTypeTemp. With
             // no choice, the button keeps its text.
-            Window windowVehicleTypeEdit = new Interfaces.VehicleType.WindowVehicleTypeList(SQL_Connection.SQL_Lista);
-            windowVehicleTypeEdit.ShowDialog();
+            Window windowVehicleTypeList = new Interfaces.VehicleType.WindowVehicleTypeList(SQL_Connection.SQL_Lista);
+            windowVehicleTypeList.ShowDialog();
             if (Settings.VehicleTypeTemp != null)
             {
                 comboBoxVaiculo.Content = Settings.VehicleTypeTemp.Descri;
@@ -158,8 +158,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserEstafetaVehicle
         private void comboBoxEstafeta_Click(object sender, RoutedEventArgs e)
         {
             // The user list in mode 14 leaves its choice in Settings.UserTempEV.
-            Window nameOrEmail = new Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaEV);
-            nameOrEmail.ShowDialog();
+            Window windowUserList = new Interfaces.User.WindowUserList(SQL_Connection.SQL_ListaEV);
+            windowUserList.ShowDialog();
             if (Settings.UserTempEV != null)
             {
                 comboBoxEstafeta.Content = Settings.UserTempEV.Name;

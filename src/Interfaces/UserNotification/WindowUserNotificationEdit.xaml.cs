@@ -131,7 +131,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                         // Id -1 marks a new record. Sender and receiver come from
                         // Settings.UserTempUserNC/NE, set by the user-list popups. Reception is
                         // true only when Sim is selected.
-                        UserNotification = new PAP_GoFast_Desktop.ClassesEntidade.UserNotification(-1, (DateTime)datepickerData.SelectedDate, textboxTitle.Text, textboxDescri.Text, (bool)radioS.IsChecked ? true : false, Settings.UserTempUserNC, Settings.UserTempUserNE);
+                        UserNotification = new PAP_GoFast_Desktop.ClassesEntidade.UserNotification(-1, (DateTime)datepickerData.SelectedDate, textboxTitle.Text, textboxDescri.Text, (bool)radioS.IsChecked, Settings.UserTempUserNC, Settings.UserTempUserNE);
                         SQL.SQLUserNotification.Add(UserNotification);
                         // Picks are cleared after saving so the next window starts with no sender
                         // or receiver.
@@ -155,7 +155,7 @@ namespace PAP_GoFast_Desktop.Interfaces.UserNotification
                         UserNotification.Title = textboxTitle.Text;
                         UserNotification.Descri = textboxDescri.Text;
                         UserNotification.DateReceived = (DateTime)datepickerData.SelectedDate;
-                        UserNotification.Reception = (bool)radioS.IsChecked ? true : false;
+                        UserNotification.Reception = (bool)radioS.IsChecked;
                         SQL.SQLUserNotification.Set(UserNotification);
                         Settings.UserTempUserNC = null;
                         Settings.UserTempUserNE = null;

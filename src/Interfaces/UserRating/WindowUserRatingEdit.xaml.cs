@@ -311,34 +311,34 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             if (!ValidaData())
                 return false;
 
-            ClassesEntidade.User useRC = null;
-            ClassesEntidade.User useRE = null;
+            ClassesEntidade.User userRC = null;
+            ClassesEntidade.User userRE = null;
 
             // With no new pick the slot stays null, so the rating's own client or courier is used.
             if (Settings.UserTempUserRC == null)
             {
-                useRC = userRating.UserClient;
+                userRC = userRating.UserClient;
             }
             else
             {
-                useRC = Settings.UserTempUserRC;
+                userRC = Settings.UserTempUserRC;
             }
 
 
             if (Settings.UserTempUserRE == null)
             {
-                useRE = userRating.UserEstafeta;
+                userRE = userRating.UserEstafeta;
             }
             else
             {
-                useRE = Settings.UserTempUserRE;
+                userRE = Settings.UserTempUserRE;
             }
 
             var lista = SQL.SQLUserRating.GetAll(0, int.MaxValue);
 
             // The rating's own pair, picked again or not, is allowed, because the duplicate search
             // would otherwise find this very rating.
-            if (useRC.Id == userRating.UserClient.Id && useRE.Id == userRating.UserEstafeta.Id)
+            if (userRC.Id == userRating.UserClient.Id && userRE.Id == userRating.UserEstafeta.Id)
             {
                 return true;
             }
@@ -346,9 +346,9 @@ namespace PAP_GoFast_Desktop.Interfaces.UserRating
             {
                 foreach (var item in lista)
                 {
-                    if (item.UserClient.Id.Equals(useRC.Id) && item.UserEstafeta.Id.Equals(useRE.Id))
+                    if (item.UserClient.Id.Equals(userRC.Id) && item.UserEstafeta.Id.Equals(userRE.Id))
                     {
-                        MessageBox.Show("O Cliente " + useRC.Name + " já está associado ao Estafeta " + useRE.Name, "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
+                        MessageBox.Show("O Cliente " + userRC.Name + " já está associado ao Estafeta " + userRE.Name, "Aviso", MessageBoxButton.OK, MessageBoxImage.Warning);
                         return false;
                     }
                 }

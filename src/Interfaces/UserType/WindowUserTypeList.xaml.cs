@@ -105,8 +105,8 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
 
         private async void listViewUserType_Click(object sender, RoutedEventArgs e)
         {
-            List<ClassesEntidade.UserType> litviewAsc = null;
-            List<ClassesEntidade.UserType> litviewDesc = null;
+            List<ClassesEntidade.UserType> listviewAsc = null;
+            List<ClassesEntidade.UserType> listviewDesc = null;
 
             // The header text is matched with and without its arrow, because the arrow is written
             // into the header after each sort. The filler right of the last column has no column.
@@ -114,14 +114,14 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
             {
                 await Task.Run(() =>
                 {
-                    litviewAsc = SQLUserType.GetAllAsc();
-                    litviewDesc = SQLUserType.GetAllDesc();
+                    listviewAsc = SQLUserType.GetAllAsc();
+                    listviewDesc = SQLUserType.GetAllDesc();
                 });
 
-                List<ClassesEntidade.UserType> lit = (List<ClassesEntidade.UserType>)this.listViewUserType.ItemsSource;
-                ClassesEntidade.UserType lastItem1 = lit.FirstOrDefault();
-                ClassesEntidade.UserType lastItem2 = litviewAsc.FirstOrDefault();
-                ClassesEntidade.UserType lastItem3 = litviewDesc.FirstOrDefault();
+                List<ClassesEntidade.UserType> listview = (List<ClassesEntidade.UserType>)this.listViewUserType.ItemsSource;
+                ClassesEntidade.UserType firstShown = listview.FirstOrDefault();
+                ClassesEntidade.UserType firstAsc = listviewAsc.FirstOrDefault();
+                ClassesEntidade.UserType firstDesc = listviewDesc.FirstOrDefault();
 
                 #region AscDesc
 
@@ -129,25 +129,25 @@ namespace PAP_GoFast_Desktop.Interfaces.UserType
                 // ascending row, descending is shown next; otherwise ascending is shown. With a
                 // single row, or equal first descriptions, the first test always matches. An empty
                 // shown list has no first row and gets ascending. ItemsSource must be a List.
-                if (lastItem1?.Descri == lastItem2?.Descri)
+                if (firstShown?.Descri == firstAsc?.Descri)
                 {
                     listViewUserType.ItemsSource = null;
                     listViewUserType.Items.Clear();
-                    listViewUserType.ItemsSource = litviewDesc;
+                    listViewUserType.ItemsSource = listviewDesc;
                     ((GridViewColumnHeader)e.OriginalSource).Column.Header = "Descrição ↓";
                 }
-                else if (lastItem1?.Descri == lastItem3?.Descri)
+                else if (firstShown?.Descri == firstDesc?.Descri)
                 {
                     listViewUserType.ItemsSource = null;
                     listViewUserType.Items.Clear();
-                    listViewUserType.ItemsSource = litviewAsc;
+                    listViewUserType.ItemsSource = listviewAsc;
                     ((GridViewColumnHeader)e.OriginalSource).Column.Header = "Descrição ↑";
                 }
                 else
                 {
                     listViewUserType.ItemsSource = null;
                     listViewUserType.Items.Clear();
-                    listViewUserType.ItemsSource = litviewAsc;
+                    listViewUserType.ItemsSource = listviewAsc;
                     ((GridViewColumnHeader)e.OriginalSource).Column.Header = "Descrição ↑";
                 }
                 #endregion

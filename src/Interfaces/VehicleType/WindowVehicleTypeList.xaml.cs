@@ -89,10 +89,10 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
                     if (listViewVehicleType.SelectedItems.Count > 0)
                     {
 
-                        VehicleType classe = (VehicleType)listViewVehicleType.SelectedItems[0];
-                        if (classe != null)
+                        VehicleType vehicleType = (VehicleType)listViewVehicleType.SelectedItems[0];
+                        if (vehicleType != null)
                         {
-                            Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, classe);
+                            Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, vehicleType);
                             window.ShowDialog();
                         }
 
@@ -134,10 +134,10 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
         {
             if (listViewVehicleType.SelectedItems.Count > 0)
             {
-                VehicleType tab1List = (VehicleType)listViewVehicleType.SelectedItems[0];
-                if (tab1List != null)
+                VehicleType vehicleType = (VehicleType)listViewVehicleType.SelectedItems[0];
+                if (vehicleType != null)
                 {
-                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, tab1List);
+                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_UPDATE, vehicleType);
                     window.ShowDialog();
                 }
                 RefreshListView();
@@ -152,10 +152,10 @@ namespace PAP_GoFast_Desktop.Interfaces.VehicleType
         {
             if (listViewVehicleType.SelectedItems.Count > 0)
             {
-                VehicleType vehicleTC = (VehicleType)listViewVehicleType.SelectedItems[0];
-                if (vehicleTC != null)
+                VehicleType vehicleType = (VehicleType)listViewVehicleType.SelectedItems[0];
+                if (vehicleType != null)
                 {
-                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_DELETE, vehicleTC);
+                    Window window = new WindowVehicleTypeEdit(SQL_Connection.SQL_DELETE, vehicleType);
                     window.ShowDialog();
                 }
                 RefreshListView();
