@@ -26,7 +26,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /// user and state. The new row's id is not read back, so Report.Id keeps whatever it held
         /// before.
         /// </summary>
-        public static void Add(PAP_GoFast_Desktop.ClassesEntidade.Report Report) {
+        public static void Add(Report Report) {
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
                 Console.WriteLine("Debug: SQLReport - add() - <----Iniciar Query---->");
                 Console.WriteLine("Debug: SQLReport - add() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString());
@@ -92,9 +92,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /////////////////////////////////////////////////////////////////////////////////////////////
 
 
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAll() {
+        public static List<Report> GetAll() {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -188,9 +188,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Same as GetAll() but with no row limit, so every report is read. Each one then costs
         /// three more lookups: 200 reports mean 600 calls.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAllUnpaged() {
+        public static List<Report> GetAllUnpaged() {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -273,9 +273,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Returns reports whose state description lies between the two bounds, each filled in with
         /// its users and state. It runs the same statement as GetAll(string, string).
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAllList(string coluninit, string colunfinal) {
+        public static List<Report> GetAllList(string coluninit, string colunfinal) {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -370,9 +370,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /// <summary>
         /// One slice of the report table, each report filled in with its users and state.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAll(int nPag, int nItems) {
+        public static List<Report> GetAll(int nPag, int nItems) {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -455,9 +455,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /// <summary>
         /// Range filter on the state description, with the same bounds rule as GetAllList.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAll(string coluninit, string colunfinal) {
+        public static List<Report> GetAll(string coluninit, string colunfinal) {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -546,9 +546,9 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Filters by text inside the state description (coluninit1) and inside the EstafetaID
         /// user's name (coluninit). Results are sorted by that name in the direction given by adc.
         /// </summary>
-        public static List<PAP_GoFast_Desktop.ClassesEntidade.Report> GetAllByNameAndState(string coluninit, string colunfinal, string coluninit1, string colunfinal1, string adc) {
+        public static List<Report> GetAllByNameAndState(string coluninit, string colunfinal, string coluninit1, string colunfinal1, string adc) {
             //Construtor de lista, que pertencem à classe Report criadas em SQLReport por SELECT na BD
-            List<PAP_GoFast_Desktop.ClassesEntidade.Report> Listreport = new List<PAP_GoFast_Desktop.ClassesEntidade.Report>();
+            List<Report> Listreport = new List<Report>();
             string SQL_Query = "";
 
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
@@ -729,7 +729,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /// values, so a field left unset in the object is written as it stands. As in Add,
         /// UserClient, UserEstafeta and ReportState must be non-null.
         /// </summary>
-        public static void Set(PAP_GoFast_Desktop.ClassesEntidade.Report Report) {
+        public static void Set(Report Report) {
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
                 Console.WriteLine("Debug: SQLReport - set() - <----Iniciar Query---->");
                 Console.WriteLine("Debug: SQLReport - set() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString());
@@ -782,7 +782,7 @@ namespace PAP_GoFast_Desktop.SQL {
         /// Only Report.Id is used. An id that is not in the table affects zero rows, which shows
         /// the error box and is not returned to the caller.
         /// </summary>
-        public static void Del(PAP_GoFast_Desktop.ClassesEntidade.Report Report) {
+        public static void Del(Report Report) {
             if (Settings.DEBUG_GERAL && DEBUG_LOCAL) {
                 Console.WriteLine("Debug: SQLReport - del() - <----Iniciar Query---->");
                 Console.WriteLine("Debug: SQLReport - del() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString());

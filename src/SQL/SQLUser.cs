@@ -22,12 +22,12 @@ namespace PAP_GoFast_Desktop.SQL
         /// <param name="user">Recebe o user para adicionar a base de dados</param>
         public static void Add(User user)
         {
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - add() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - add() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - add() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - add() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
                         case SQL_Connection.DBMS_MYSQLLocalEscola:
@@ -89,12 +89,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -187,12 +187,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -285,12 +285,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -388,12 +388,12 @@ namespace PAP_GoFast_Desktop.SQL
             string query = "";
             string order = (adc != null && adc.Trim().ToLower() == "desc") ? "desc" : "asc";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -485,12 +485,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -587,12 +587,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -685,12 +685,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -800,12 +800,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -928,12 +928,12 @@ namespace PAP_GoFast_Desktop.SQL
             List<User> users = new List<User>();
             string query = "";
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLuser - getAll() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLuser - getAll() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1055,12 +1055,12 @@ namespace PAP_GoFast_Desktop.SQL
         {
             User user = null;
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1156,12 +1156,12 @@ namespace PAP_GoFast_Desktop.SQL
         {
             User user = null;
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1257,12 +1257,12 @@ namespace PAP_GoFast_Desktop.SQL
         {
             User user = null;
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1361,12 +1361,12 @@ namespace PAP_GoFast_Desktop.SQL
         {
             User user = null;
 
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - get() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - get() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1458,12 +1458,12 @@ namespace PAP_GoFast_Desktop.SQL
         /// <param name="user">user a atualizar</param>
         public static void Set(User user)
         {
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - set() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - set() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - set() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - set() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1525,12 +1525,12 @@ namespace PAP_GoFast_Desktop.SQL
         /// <param name="user">user a eliminar</param>
         public static void Del(User user)
         {
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - del() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - del() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - del() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - del() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1579,12 +1579,12 @@ namespace PAP_GoFast_Desktop.SQL
         /// <param name="user">user a eliminar</param>
         public static void DelAll(User user)
         {
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - del() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - del() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUser - del() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUser - del() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
             try
             {
-                using (DbConnection connection = SQL.SQL_Connection.OpenConnection())
+                using (DbConnection connection = SQL_Connection.OpenConnection())
                 {
-                    switch (SQL.SQL_Connection.DBMS_ACTIVE)
+                    switch (SQL_Connection.DBMS_ACTIVE)
                     {
                         //===================== MYSQL ===================================
                         case SQL_Connection.DBMS_MYSQLLocalCasa:
@@ -1646,7 +1646,7 @@ namespace PAP_GoFast_Desktop.SQL
         /// <returns>devolve true se o user estiver a ser usado</returns>
         public static bool CheckRelationalIntegrityViolation(User user)
         {
-            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUsers - checkRelationalIntegrityViolation() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUsers - checkRelationalIntegrityViolation() - DBMS ATIVO: " + SQL.SQL_Connection.DBMS_ACTIVE.ToString()); }
+            if (Settings.DEBUG_GERAL && DEBUG_LOCAL) { Console.WriteLine("Debug: SQLUsers - checkRelationalIntegrityViolation() - <----Iniciar Query---->"); Console.WriteLine("Debug: SQLUsers - checkRelationalIntegrityViolation() - DBMS ATIVO: " + SQL_Connection.DBMS_ACTIVE.ToString()); }
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Para eliminar este registo, precisa primeiro de eliminar os seus movimentos em:");
