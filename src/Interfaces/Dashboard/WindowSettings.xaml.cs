@@ -60,8 +60,8 @@ namespace PAP_GoFast_Desktop.Interfaces.Dashboard
             if (Tema.IsChecked == true)
             {
                 // The toggle stays disabled until the save and recolouring finish, so a second
-                // click cannot start an overlapping save. If GetAllUnpaged or Set throws, the lines after
-                // it do not run and the toggle stays disabled.
+                // click cannot start an overlapping save. If GetAllUnpaged or Set throws, the lines
+                // after it do not run and the toggle stays disabled.
                 Tema.IsEnabled = false;
                 // This is set before the loop so the check inside it holds. It is also the flag
                 // the constructor reads the next time this page is built.
