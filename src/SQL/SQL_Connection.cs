@@ -191,7 +191,7 @@ namespace PAP_GoFast_Desktop.SQL
         /// Null and -1 both become DBNull, and zero passes through. For example, 5 gives 5, 0 gives
         /// 0 and -1 gives DBNull.
         /// </summary>
-        public static object ValueOrDBNullIfZero(int? val)
+        public static object ValueOrDBNull(int? val)
         {
             if (val == null) return System.DBNull.Value;
             else if (val == -1) return System.DBNull.Value;
@@ -202,7 +202,7 @@ namespace PAP_GoFast_Desktop.SQL
         /// Only null is mapped here. A plain int argument binds to the int? overload instead,
         /// because int? is the better conversion target.
         /// </summary>
-        public static object ValueOrDBNullIfZero(object val)
+        public static object ValueOrDBNull(object val)
         {
             if (val == null) return System.DBNull.Value;
             else return val;
